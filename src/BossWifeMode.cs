@@ -137,7 +137,7 @@ public class BossWifeMode : MonoBehaviour
 
 	int SEXYBOSS_ATTACK = 400;	// 아름다운 비단이 공격
 
-	public void SetAttackInfo(XXP_LINEDASH_V4_BonusStage_Level_GameInfoData msg)
+	public void SetAttackInfo(XXP_RENVIMEX_V4_BonusStage_Level_GameInfoData msg)
 	{
 		Logger.Log("SetAttackInfo bossHP = " + msg.bossHP +
 			" mrsBossHP= " + msg.mrsBossHP + 

@@ -43,7 +43,7 @@ public class DailyStampEventPopup : MonoBehaviour
 	{
 	}
 
-	public void SetEventInfo(XXP_RENVIMEX_VisitStampRewardInfoToC msg)
+	public void SetEventInfo(XXP_LINEDASH_VisitStampRewardInfoToC msg)
 	{
 		gameObject.SetActiveRecursively(true);
 
@@ -52,14 +52,14 @@ public class DailyStampEventPopup : MonoBehaviour
 		// Today is taken as the count of rewarded days, so stamps must be rewarded in sequence;
 		// with three rewarded days, stamp 3 is today.
 		int todaySeq = 0;
-		foreach (XXP_RENVIMEX_VisitStampRewardInfo reward in msg.stampRewardList)
+		foreach (XXP_LINEDASH_VisitStampRewardInfo reward in msg.stampRewardList)
 		{
 			if(reward.bRewarded) todaySeq++;
 		}
 
 		Debug.Log("nTodaySeq = " + todaySeq);
 
-		foreach (XXP_RENVIMEX_VisitStampRewardInfo reward in msg.stampRewardList)
+		foreach (XXP_LINEDASH_VisitStampRewardInfo reward in msg.stampRewardList)
 		{
 			int rewardCnt = reward.rewardItemCount;	//아이템 갯수
 			// A coin counts as one extra reward slot; two items plus coins gives rewardCnt 3.

@@ -24,7 +24,7 @@ public class FairyDeck : MonoBehaviour
 		_equipBtn = null;
 	}
 
-	public void SetFairyInfo(int fairyindex, XXP_LINEDASH_V5_MyFairyInfo info)
+	public void SetFairyInfo(int fairyindex, XXP_RENVIMEX_V5_MyFairyInfo info)
 	{
 		_fairyID = fairyindex;
 		
@@ -44,7 +44,7 @@ public class FairyDeck : MonoBehaviour
 		_fairyOpen.controlIsEnabled = fairyindex != info.equipFairyId;
 	}
 
-	public void SetLimitedFairyInfo(XXP_LINEDASH_V5_CashFairyInfo info, int equiptFairyID)
+	public void SetLimitedFairyInfo(XXP_RENVIMEX_V5_CashFairyInfo info, int equiptFairyID)
 	{
 		Logger.Log("SetLimitedFairyInfo : info.isPurchasable = " + info.isPurchasable + " info.isReserved = " + info.isReserved);
 		Logger.Log("info.fairyId = " + info.fairyId);
@@ -146,7 +146,7 @@ public class FairyDeck : MonoBehaviour
 			yield return null;
 		}
 
-		CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V5_EquipFairyToS), 
+		CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V5_EquipFairyToS), 
 		                                                         "userNo", (long)Caramel.instance.user._number,
 		                                                         "fairyId", (System.UInt32)_fairyID
 		                                                         ));

@@ -23,13 +23,13 @@ public class FairyGroup : MonoBehaviour
 		}
 	}
 
-	public void SetFairyInfo(int position, int fairyindex, XXP_LINEDASH_V5_MyFairyInfo info)
+	public void SetFairyInfo(int position, int fairyindex, XXP_RENVIMEX_V5_MyFairyInfo info)
 	{
 		// position indexes _fairyDeck directly, so it must be within the array's bounds.
 		_fairyDeck[position].SetFairyInfo(fairyindex, info);
 	}
 
-	public void SetLimitedFairyInfo(int position, XXP_LINEDASH_V5_CashFairyInfo info, int equiptFairyID)
+	public void SetLimitedFairyInfo(int position, XXP_RENVIMEX_V5_CashFairyInfo info, int equiptFairyID)
 	{
 		_fairyDeck[position].SetLimitedFairyInfo(info, equiptFairyID);
 	}

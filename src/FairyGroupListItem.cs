@@ -189,7 +189,7 @@ public class FairyGroupListItem : UIListItemContainer
 	/// Requires AddLimitedFairyGroup for groupindex first. The character is drawn only when
 	/// reserved, but its container is still added, hidden.
 	/// </summary>
-	public void SetLimitedFairyGroup(int groupindex, int position, XXP_LINEDASH_V5_CashFairyInfo info, int equiptFairyID)
+	public void SetLimitedFairyGroup(int groupindex, int position, XXP_RENVIMEX_V5_CashFairyInfo info, int equiptFairyID)
 	{
 		_selectFairy.name = "Select";
 		_fairyGroupList[1][groupindex].SetLimitedFairyInfo(position, info, equiptFairyID);
@@ -226,7 +226,7 @@ public class FairyGroupListItem : UIListItemContainer
 		}
 	}
 
-	public void SetFairyGroup(int groupindex, int position, int fairyindex, XXP_LINEDASH_V5_MyFairyInfo info, bool isFairySale)
+	public void SetFairyGroup(int groupindex, int position, int fairyindex, XXP_RENVIMEX_V5_MyFairyInfo info, bool isFairySale)
 	{
 		_selectFairy.name = "Select";
 		_fairyGroupList[0][groupindex].SetFairyInfo(position, fairyindex, info);
@@ -366,7 +366,7 @@ public class FairyGroupListItem : UIListItemContainer
 		}
 	}
 
-	public void UpgradeFairy(XXP_LINEDASH_V5_MyFairyInfo info)
+	public void UpgradeFairy(XXP_RENVIMEX_V5_MyFairyInfo info)
 	{
 		Logger.Log("upgradeFairyId = " + info.upgradeFairyId);
 		//강화

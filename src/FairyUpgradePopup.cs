@@ -19,7 +19,7 @@ public class FairyUpgradePopup : MonoBehaviour
 	public Counter _fairyBonusLabel;
 	public GameObject _star;
 
-	public void UpgradeFairy(XXP_LINEDASH_V5_MyFairyInfo info, int upgradeId)
+	public void UpgradeFairy(XXP_RENVIMEX_V5_MyFairyInfo info, int upgradeId)
 	{		
 		// Drops a pending reveal from an earlier run so it cannot fire during this one.
 		if(IsInvoking("CheckAnimation"))
@@ -124,7 +124,7 @@ public class FairyUpgradePopup : MonoBehaviour
 		// Closing first hides the popup and runs the reward check, then the equip request is sent
 		// with the stored id.
 		OnCloseButtonClicked();
-		CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V5_EquipFairyToS), "userNo", (long)Caramel.instance.user._number, "fairyId", (uint)_fairyIndex));	
+		CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V5_EquipFairyToS), "userNo", (long)Caramel.instance.user._number, "fairyId", (uint)_fairyIndex));	
 	}
 
 	void CheckReward()

@@ -165,7 +165,7 @@ public class FairysPopup : MonoBehaviour
                 {
                     if ((i * FAIRY_GROUP_CNT + j) < info.cashFairyInfo.cashFairyList.Count)
                     {
-                        XXP_LINEDASH_V5_CashFairyInfo v5 = info.cashFairyInfo.cashFairyList[(i * FAIRY_GROUP_CNT + j)];
+                        XXP_RENVIMEX_V5_CashFairyInfo v5 = info.cashFairyInfo.cashFairyList[(i * FAIRY_GROUP_CNT + j)];
                         item.SetLimitedFairyGroup(i, j, v5, info.fairyInfo.equipFairyId);
 
                         if (v5.isReserved)
@@ -332,7 +332,7 @@ public class FairysPopup : MonoBehaviour
         _fairyList.RepositionItems();
     }
 
-    public void SetUpgradeFairy(XXP_LINEDASH_V5_UpgradeFairyToC info)
+    public void SetUpgradeFairy(XXP_RENVIMEX_V5_UpgradeFairyToC info)
     {
         message = null;
         CancelInvoke("SendMessage");
@@ -359,7 +359,7 @@ public class FairysPopup : MonoBehaviour
         _fairyList.RepositionItems();
     }
 
-    public void SetEquipFairy(XXP_LINEDASH_V5_EquipFairyToC info)
+    public void SetEquipFairy(XXP_RENVIMEX_V5_EquipFairyToC info)
     {
         _myFairy.CreateFairy((int)info.equipFairyId, true);
         _myFairy.PlayArms();
@@ -398,7 +398,7 @@ public class FairysPopup : MonoBehaviour
     void SendBuyLimitedFairy(int fairyindex)
     {
         Log.Invoke("SendBuyLimitedFairy fairyindex = " + fairyindex);
-        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V5_BuyFairyInShopToS),
+        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V5_BuyFairyInShopToS),
             "userNo", (long)Caramel.instance.user._number,
             "fairyId", (uint)fairyindex
         ));
@@ -419,7 +419,7 @@ public class FairysPopup : MonoBehaviour
     void SendUpgradeFairy(int fairyindex)
     {
         Log.Invoke("SendUpgradeFairy fairyindex = " + fairyindex);
-        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V5_UpgradeFairyToS),
+        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V5_UpgradeFairyToS),
             "userNo", (long)Caramel.instance.user._number,
             "fairyId", fairyindex
         ));

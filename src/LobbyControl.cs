@@ -432,7 +432,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 		case LobbyState.Messages:
 			CaramelBehaviour.LobbyRelay(
                 CaramelBehaviour.MakeMessage(
-                        typeof(XXP_LINEDASH_MailListToS), 
+                        typeof(XXP_RENVIMEX_MailListToS), 
                         "userNo",     (long)CaramelBehaviour.caramel.user._number
             ));
             break;
@@ -447,7 +447,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         XDR.IMessage msg = null;
 		if(lobby._extras.TryGetValue((uint)(int)LobbyMessageTag.MainUIToC, out msg))
         {
-            this.OnMainUI(msg as XXP_LINEDASH_V4_MainUIToC);
+            this.OnMainUI(msg as XXP_RENVIMEX_V4_MainUIToC);
         }
         else
         {
@@ -549,7 +549,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
         StartGameImmediately(msg.hp, msg.remainSec);
     }
-    void OnBonusStageStart(XXP_LINEDASH_V4_SinglePlayBonusStageStartToC msg)
+    void OnBonusStageStart(XXP_RENVIMEX_V4_SinglePlayBonusStageStartToC msg)
     {
          if(msg.errCode != 0)
         {
@@ -602,7 +602,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 	                OnFriendRanking(msg as XXP_LINEDASH_V6_FriendRankingToC);
                     break;
 				case LobbyMessageTag.MainUIToC:
-					OnMainUI(msg as XXP_LINEDASH_V4_MainUIToC);
+					OnMainUI(msg as XXP_RENVIMEX_V4_MainUIToC);
 					break;
 				case LobbyMessageTag.AddHPToC:
 					OnAddNewHeart(msg as XXP_LINEDASH_AddHPToC);
@@ -639,19 +639,19 @@ public class LobbyControl : CaramelBehaviour, Scene
 					this.OnLimitTimeRewardInfo(msg as XXP_LINEDASH_V6_LimitTimeHPRewardInfoToC);
 					break;
 				case LobbyMessageTag.MailListToC:
-					this.OnMailList(msg as XXP_LINEDASH_MailListToC);
+					this.OnMailList(msg as XXP_RENVIMEX_MailListToC);
 					break;
 				case LobbyMessageTag.InviteFriendToC:
 					this.OnSuccessInviteFriend(msg as XXP_LINEDASH_V5_InviteFriendToC);
 					break;
 				case LobbyMessageTag.UseHPInMailBoxToC:
-					this.OnSuccessUseHPRequest(msg as XXP_LINEDASH_UseHPInMailBoxToC);
+					this.OnSuccessUseHPRequest(msg as XXP_RENVIMEX_UseHPInMailBoxToC);
 					break;
 				case LobbyMessageTag.GiveHPInMailBoxToC:
-					this.OnSuccessGiveHPRequest(msg as XXP_LINEDASH_GiveHPInMailBoxToC);
+					this.OnSuccessGiveHPRequest(msg as XXP_RENVIMEX_GiveHPInMailBoxToC);
 					break;
 				case LobbyMessageTag.AcceptAllMailToC:
-					this.OnAcceptAllMail(msg as XXP_LINEDASH_AcceptAllMailToC);
+					this.OnAcceptAllMail(msg as XXP_RENVIMEX_AcceptAllMailToC);
 					break;
 				case LobbyMessageTag.ReqHPFriendToC:
 					this.OnRequestHeart(msg as XXP_LINEDASH_ReqHPFriendToC);
@@ -708,7 +708,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 					this.OnDailySpin(msg as XXP_LINEDASH_V3_GachaNoticeToC);
 					break;
 				case LobbyMessageTag.ShareRankingUpToC:
-					this.OnShareRankignUp(msg as XXP_LINEDASH_ShareChangedRankingToC);
+					this.OnShareRankignUp(msg as XXP_RENVIMEX_ShareChangedRankingToC);
 					break;
 				case LobbyMessageTag.ShareLevelUpToC:
 					this.OnShareLevelUp(msg as XXP_LINEDASH_ShareTimeLineLevelUpToC);
@@ -723,7 +723,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 					this.OnBonusStageNoti(msg as XXP_LINEDASH_V3_BonusStageNotiToC);
 					break;
                 case LobbyMessageTag.SinglePlayBonusStageSuccessToC:
-                    this.OnBonusStageStart(msg as XXP_LINEDASH_V4_SinglePlayBonusStageStartToC);
+                    this.OnBonusStageStart(msg as XXP_RENVIMEX_V4_SinglePlayBonusStageStartToC);
 					break;
 				case LobbyMessageTag.SinglePlayBonusStageResultToC:
 					this.OnBonusStageResult(msg as XXP_LINEDASH_V3_SinglePlayBonusStageResultToC);
@@ -732,22 +732,22 @@ public class LobbyControl : CaramelBehaviour, Scene
                     this.OnPurchaseRevivalItem(msg as XXP_LINEDASH_BuyItemInShopToC);
                     break;
                 case LobbyMessageTag.GiveCashFriendToC:
-                    this.OnSendWakeUpGift(msg as XXP_LINEDASH_V4_GiveCashFriendToC);
+                    this.OnSendWakeUpGift(msg as XXP_RENVIMEX_V4_GiveCashFriendToC);
                     break;
                 case LobbyMessageTag.DormantLoginNoticeToC:
-                    this.OnWelcombackRewardPopup(msg as XXP_LINEDASH_V4_DormantLoginNoticeToC);
+                    this.OnWelcombackRewardPopup(msg as XXP_RENVIMEX_V4_DormantLoginNoticeToC);
                     break;
                 case LobbyMessageTag.MyProfileToC:
                     this.OnMyProfile(msg as XXP_LINEDASH_V6_MyProfileToC);
                     break;
                 case LobbyMessageTag.UpgradeFairyToC:
-                    this.OnUpgradeFairy(msg as XXP_LINEDASH_V5_UpgradeFairyToC);
+                    this.OnUpgradeFairy(msg as XXP_RENVIMEX_V5_UpgradeFairyToC);
                     break;
                 case LobbyMessageTag.BuyFairyInShopToC:
                     this.OnBuyLimitedFairy(msg as XXP_LINEDASH_V5_BuyFairyInShopToC);
                     break;
                 case LobbyMessageTag.EquipFairyToC:
-                    this.OnEquipFairy(msg as XXP_LINEDASH_V5_EquipFairyToC);
+                    this.OnEquipFairy(msg as XXP_RENVIMEX_V5_EquipFairyToC);
                     break;
                 case LobbyMessageTag.GachaEnableInfoToC:
                     OnGachaEnableInfo(msg as XXP_LINEDASH_V5_GachaEnableInfoToC);
@@ -801,7 +801,7 @@ public class LobbyControl : CaramelBehaviour, Scene
     {
         _itemPurchasing._slotButton.controlIsEnabled = msg.bGachaEnable;
     }
-    void OnEquipFairy(XXP_LINEDASH_V5_EquipFairyToC msg)
+    void OnEquipFairy(XXP_RENVIMEX_V5_EquipFairyToC msg)
     {
         _profilePopup.SetEquipFairy(msg);
     }
@@ -843,9 +843,9 @@ public class LobbyControl : CaramelBehaviour, Scene
         _profilePopup.SetBuyLimitedFairy(msg);
     }
 
-    void OnUpgradeFairy(XXP_LINEDASH_V5_UpgradeFairyToC msg)
+    void OnUpgradeFairy(XXP_RENVIMEX_V5_UpgradeFairyToC msg)
     {    
-        Logger.Log.Invoke("XXP_LINEDASH_V5_UpgradeFairyToC");
+        Logger.Log.Invoke("XXP_RENVIMEX_V5_UpgradeFairyToC");
         if(msg.errCode != 0)
         {
             Logger.Log.Invoke("msg.errCode = "+((LINEDASH_ERROR_CODE)msg.errCode).ToString());
@@ -889,7 +889,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         _profilePopup.CreateFairyList(msg);
     }
 
-    void OnWelcombackRewardPopup(XXP_LINEDASH_V4_DormantLoginNoticeToC msg)
+    void OnWelcombackRewardPopup(XXP_RENVIMEX_V4_DormantLoginNoticeToC msg)
     {
         UnityEngine.Object obj = Resources.Load("Prefabs/WelcomebackRewardPopup");
         GameObject popObj =  Instantiate(obj) as GameObject;
@@ -901,7 +901,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         popup.SetReward(msg.rewardCash);
     }
 
-    void OnSendWakeUpGift(XXP_LINEDASH_V4_GiveCashFriendToC msg)
+    void OnSendWakeUpGift(XXP_RENVIMEX_V4_GiveCashFriendToC msg)
     {
         if(msg.errCode != 0)
         {
@@ -1020,9 +1020,9 @@ public class LobbyControl : CaramelBehaviour, Scene
         _result.SetBonusStageEnableInfo(msg);
     }
 
-    void OnShareRankignUp(XXP_LINEDASH_ShareChangedRankingToC msg)
+    void OnShareRankignUp(XXP_RENVIMEX_ShareChangedRankingToC msg)
     {
-        Logger.LogWarning.Invoke("XXP_LINEDASH_ShareChangedRankingToC");
+        Logger.LogWarning.Invoke("XXP_RENVIMEX_ShareChangedRankingToC");
         if(msg.errCode != 0)
         {
             LINEDASH_ERROR_CODE errCode = (LINEDASH_ERROR_CODE)msg.errCode;
@@ -1457,7 +1457,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         _messages.count = info.newMailCount;
     }
 
-    void OnMainUI(XXP_LINEDASH_V4_MainUIToC msg)
+    void OnMainUI(XXP_RENVIMEX_V4_MainUIToC msg)
     {
         Logger.LogWarning.Invoke("onMainUi");
         this.OnMyInfo(msg.myInfo);
@@ -1556,9 +1556,9 @@ public class LobbyControl : CaramelBehaviour, Scene
         _messages.coinReward = (int)msg.rewardCoin;
     }
     
-    void OnMailList(XXP_LINEDASH_MailListToC msg)
+    void OnMailList(XXP_RENVIMEX_MailListToC msg)
 	{
-        Logger.LogWarning.Invoke("XXP_LINEDASH_MailListToC");
+        Logger.LogWarning.Invoke("XXP_RENVIMEX_MailListToC");
         _luckybagEvent.HidePopup();
 		_messages.ShowMailList(msg.mailList);
 	}
@@ -1580,9 +1580,9 @@ public class LobbyControl : CaramelBehaviour, Scene
         _friendList.RemoveFriendItem((int)msg.friendIndex);
     }
     
-    void OnSuccessUseHPRequest(XXP_LINEDASH_UseHPInMailBoxToC msg)
+    void OnSuccessUseHPRequest(XXP_RENVIMEX_UseHPInMailBoxToC msg)
     {
-        Logger.LogWarning.Invoke("XXP_LINEDASH_UseHPInMailBoxToC");
+        Logger.LogWarning.Invoke("XXP_RENVIMEX_UseHPInMailBoxToC");
         if(msg.errCode != 0)
         {
             LINEDASH_ERROR_CODE errCode = (LINEDASH_ERROR_CODE)msg.errCode;
@@ -1596,9 +1596,9 @@ public class LobbyControl : CaramelBehaviour, Scene
         _messages.RemoveMailItem((int)msg.mailIndex);
     }
     
-    void OnSuccessGiveHPRequest(XXP_LINEDASH_GiveHPInMailBoxToC msg)
+    void OnSuccessGiveHPRequest(XXP_RENVIMEX_GiveHPInMailBoxToC msg)
     {
-        Logger.LogWarning.Invoke("XXP_LINEDASH_GiveHPInMailBoxToC");
+        Logger.LogWarning.Invoke("XXP_RENVIMEX_GiveHPInMailBoxToC");
         if(msg.errCode != 0)
         {
             LINEDASH_ERROR_CODE errCode = (LINEDASH_ERROR_CODE)msg.errCode;
@@ -1612,9 +1612,9 @@ public class LobbyControl : CaramelBehaviour, Scene
         _messages.RemoveMailItem((int)msg.mailIndex);
     }
     
-    void OnAcceptAllMail(XXP_LINEDASH_AcceptAllMailToC msg)
+    void OnAcceptAllMail(XXP_RENVIMEX_AcceptAllMailToC msg)
     {
-        Logger.LogWarning.Invoke("XXP_LINEDASH_AcceptAllMailToC");
+        Logger.LogWarning.Invoke("XXP_RENVIMEX_AcceptAllMailToC");
         if(msg.errCode != 0)
         {
             LINEDASH_ERROR_CODE errCode = (LINEDASH_ERROR_CODE)msg.errCode;
@@ -2100,7 +2100,7 @@ public class LobbyControl : CaramelBehaviour, Scene
                     {
                         if(_bBonusStage)
                         {
-                             if(pending is XXP_LINEDASH_V4_SinglePlayBonusStageStartToS)
+                             if(pending is XXP_RENVIMEX_V4_SinglePlayBonusStageStartToS)
 							 {
 								Logger.LogWarning.Invoke("already wait for startup response");
 								return true;
@@ -2138,7 +2138,7 @@ public class LobbyControl : CaramelBehaviour, Scene
                     {
                         CaramelBehaviour.LobbyRelay(
                           CaramelBehaviour.MakeMessage(
-                              typeof(XXP_LINEDASH_V4_SinglePlayBonusStageStartToS), 
+                              typeof(XXP_RENVIMEX_V4_SinglePlayBonusStageStartToS), 
                               "userNo", 		(long)CaramelBehaviour.caramel.user._number,
                               "buyGameItemCodeList",control.itemPurchasing.GetBonusStageItemList()
                           )
@@ -2339,7 +2339,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
 		CaramelBehaviour.LobbyRelay(
 			CaramelBehaviour.MakeMessage(
-				typeof(XXP_LINEDASH_V6_MyProfileToS), 
+				typeof(XXP_RENVIMEX_V6_MyProfileToS), 
 					"userNo", (long)CaramelBehaviour.caramel.user._number ));
 	}
 

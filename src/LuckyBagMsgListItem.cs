@@ -30,12 +30,12 @@ public class LuckyBagMsgListItem : UIListItemContainer
     }
 
 
-    public void SetInfo(XXP_LINEDASH_MailInfo info)
+    public void SetInfo(XXP_RENVIMEX_MailInfo info)
     {
         _mailID = info.mailID;
         _mailType = info.mailType;
 
-        Debug.Log("XXP_LINEDASH_MailInfo type = " + _mailType);
+        Debug.Log("XXP_RENVIMEX_MailInfo type = " + _mailType);
 
         // Mail types from 10 map to animation indexes from 0, so type 11 shows index 1.
         _level.CurAnimIndex = Mathf.Clamp(_mailType - 10, 0, _level.textureAnimations.Length);

@@ -95,7 +95,7 @@ public class Messages : MonoBehaviour
 		}
 	}
 
-	public void ShowMailList(List<XXP_LINEDASH_MailInfo> list)
+	public void ShowMailList(List<XXP_RENVIMEX_MailInfo> list)
 	{
 		_loading.SetActive(false);
 		// Set from the raw list size, so lucky bags count toward the unread badge.
@@ -104,10 +104,10 @@ public class Messages : MonoBehaviour
 		// Drops the previous items so a repeated call does not duplicate entries.
 		_messageList.ClearList(true);
 		Logger.Log("maillist Count = " + list.Count);
-		foreach (XXP_LINEDASH_MailInfo info in list)
+		foreach (XXP_RENVIMEX_MailInfo info in list)
 		{
             
-            Logger.Log("XXP_LINEDASH_MailInfo type = " + info.mailType);
+            Logger.Log("XXP_RENVIMEX_MailInfo type = " + info.mailType);
             if(info.mailType >= 10 && info.mailType <= 14)
             {
                 LuckyBagMsgListItem msgItem = _messageList.CreateItem(_luckybagListItem.gameObject) as LuckyBagMsgListItem;
@@ -196,7 +196,7 @@ public class Messages : MonoBehaviour
 
 	void OnAcceptAllButoonClicked()
 	{
-        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_AcceptAllMailToS), "userNo", (long)Caramel.instance.user._number));
+        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_AcceptAllMailToS), "userNo", (long)Caramel.instance.user._number));
 
 		// The confirmation shows right after sending, without waiting for the server's reply.
 		CaramelBehaviour.ShowOkayDialog(desc.AllAccepted);

@@ -33,7 +33,7 @@ public sealed class XXP_RENVIMEX_V4_MainUIToC : IMessage
 
 	public Int32 errCode;
 	public Int32 remainInitSec;
-	public XXP_RENVIMEX_V2_MyInfo myInfo = new XXP_RENVIMEX_V2_MyInfo();
+	public XXP_LINEDASH_V2_MyInfo myInfo = new XXP_LINEDASH_V2_MyInfo();
 
 	/// <summary>
 	/// Must stay in step with Save field for field; a buffer sized from this value that misses a
@@ -726,7 +726,7 @@ public sealed class XXP_RENVIMEX_V4_SinglePlayBonusStageStartToC : IMessage
 	/// Both nested messages are created here, so Load can fill them in place and Save never meets a
 	/// null.
 	/// </summary>
-	public _RENVIMEX_Level_GameInfoData lvGameInfoData = new _RENVIMEX_Level_GameInfoData();
+	public _LINEDASH_Level_GameInfoData lvGameInfoData = new _LINEDASH_Level_GameInfoData();
 	public XXP_RENVIMEX_V4_BonusStage_Level_GameInfoData bonusStageLvGameInfoData = new XXP_RENVIMEX_V4_BonusStage_Level_GameInfoData();
 
 	public override Int32 GetLength()

@@ -42,7 +42,7 @@ public class MsgListItem : UIListItemContainer
 	/// Types 2, 3 and 4 are hearts given to the player, so the send button goes; type 1 is a heart
 	/// request, so the accept button goes. Other types keep both buttons and set no text or photo.
 	/// </summary>
-	public void SetInfo(XXP_LINEDASH_MailInfo info, int coinReward)
+	public void SetInfo(XXP_RENVIMEX_MailInfo info, int coinReward)
 	{
 		if (info.mailType == 2 || info.mailType == 3)
 		{
@@ -120,7 +120,7 @@ public class MsgListItem : UIListItemContainer
     void OnSendButtonClicked()
     {
         Logger.Log("OnSendButtonClicked");
-        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_GiveHPInMailBoxToS), "userNo", (long)Caramel.instance.user._number, "mailIndex", (uint)this.Index, "mailID", (int)this._mailID));
+        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_GiveHPInMailBoxToS), "userNo", (long)Caramel.instance.user._number, "mailIndex", (uint)this.Index, "mailID", (int)this._mailID));
     }
 
     void OnAcceptButtonClicked()

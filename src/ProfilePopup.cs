@@ -144,7 +144,7 @@ public class ProfilePopup : MonoBehaviour
 				// Slots past the end of the server list stay unset. With 6 entries, row 0 is full
 				// and row 1 gets slots 0 and 1.
 				if(i * FAIRY_GROUP_CNT + j < info.cashFairyInfo.cashFairyList.Count) {
-					XXP_LINEDASH_V5_CashFairyInfo feriyInfo = info.cashFairyInfo.cashFairyList[i * FAIRY_GROUP_CNT + j];
+					XXP_RENVIMEX_V5_CashFairyInfo feriyInfo = info.cashFairyInfo.cashFairyList[i * FAIRY_GROUP_CNT + j];
 					
 					group.SetLimitedFairyGroup(i, j, feriyInfo, info.fairyInfo.equipFairyId); 
 					if(feriyInfo.isReserved) {
@@ -301,7 +301,7 @@ public class ProfilePopup : MonoBehaviour
 		_fairyList.RepositionItems();
 	}
 	
-	public void SetUpgradeFairy(XXP_LINEDASH_V5_UpgradeFairyToC info)
+	public void SetUpgradeFairy(XXP_RENVIMEX_V5_UpgradeFairyToC info)
 	{
         message = null;
         CancelInvoke("SendMessage");
@@ -327,7 +327,7 @@ public class ProfilePopup : MonoBehaviour
 		_fairyList.RepositionItems();
 	}
 
-	public void SetEquipFairy(XXP_LINEDASH_V5_EquipFairyToC info)
+	public void SetEquipFairy(XXP_RENVIMEX_V5_EquipFairyToC info)
 	{
 		_myFairy.CreateFairy((int)info.equipFairyId, true);
 		_myFairy.PlayArms();
@@ -368,7 +368,7 @@ public class ProfilePopup : MonoBehaviour
         Logger.Log("SendBuyLimitedFairy fairyindex = " + fairyindex);
 
         CaramelBehaviour.LobbyRelay(
-            CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V5_BuyFairyInShopToS), "userNo", (long)Caramel.instance.user._number, "fairyId", (uint)fairyindex)
+            CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V5_BuyFairyInShopToS), "userNo", (long)Caramel.instance.user._number, "fairyId", (uint)fairyindex)
         );
 	}
 
@@ -388,7 +388,7 @@ public class ProfilePopup : MonoBehaviour
         Logger.Log("SendUpgradeFairy fairyindex = " + fairyindex);
         
         CaramelBehaviour.LobbyRelay(
-            CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V5_UpgradeFairyToS), "userNo", (long)Caramel.instance.user._number, "fairyId", fairyindex)
+            CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V5_UpgradeFairyToS), "userNo", (long)Caramel.instance.user._number, "fairyId", fairyindex)
         );
 	}
 

@@ -286,7 +286,7 @@ public class RankingListItem : UIListItemContainer
                                         _wakeupButton.controlIsEnabled = false;
                                         CaramelBehaviour.LobbyRelay(
                                             CaramelBehaviour.MakeMessage(
-                                                typeof(XXP_LINEDASH_V4_GiveCashFriendToS), 
+                                                typeof(XXP_RENVIMEX_V4_GiveCashFriendToS), 
                                                 "userNo", (long)Caramel.instance.user._number, 
                                                 "friendIndex", Index, 
                                                 "friendUserNo", _userNo)

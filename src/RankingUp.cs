@@ -195,7 +195,7 @@ public class RankingUp : PackedSprite
 	
 	void OnShareMyRankingClicked()
 	{
-		CaramelBehaviour.LobbyRelay( new XDR.IMessage[] { CaramelBehaviour.MakeMessage( typeof( XXP_LINEDASH_ShareChangedRankingToS ), "userNo", (long)Caramel.instance.user._number, "friendUserNo", _opponentNo) } );
+		CaramelBehaviour.LobbyRelay( new XDR.IMessage[] { CaramelBehaviour.MakeMessage( typeof( XXP_RENVIMEX_ShareChangedRankingToS ), "userNo", (long)Caramel.instance.user._number, "friendUserNo", _opponentNo) } );
 	}
 	
 	public	void	OnDownloadCompleteMe( Texture2D photo )

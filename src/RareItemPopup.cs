@@ -25,7 +25,7 @@ public class RareItemPopup : MonoBehaviour
 	public GameObject _rareItemPopup;
 	public PackedSprite _bosswifeGift;
 
-	private XXP_RENVIMEX_RareItemInfo _msg;
+	private XXP_LINEDASH_RareItemInfo _msg;
 
 	public Transform _popups;
 	
@@ -74,7 +74,7 @@ public class RareItemPopup : MonoBehaviour
 			_freeBtn.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 	}
 	
-	public bool SetItem(XXP_RENVIMEX_RareItemInfo msg)
+	public bool SetItem(XXP_LINEDASH_RareItemInfo msg)
 	{
 		Logger.Log("Show RareItem Popup");
 
@@ -126,9 +126,9 @@ public class RareItemPopup : MonoBehaviour
 			Lobby lby = Caramel.instance.joinedLobby;
 			if (lby._extras.TryGetValue(232343722, out _obj))
 			{
-				XXP_RENVIMEX_V2_GameItemShopToC gameItemShop = _obj as XXP_RENVIMEX_V2_GameItemShopToC;
+				XXP_LINEDASH_V2_GameItemShopToC gameItemShop = _obj as XXP_LINEDASH_V2_GameItemShopToC;
 
-				foreach(XXP_RENVIMEX_V2_GameItemInfo info in gameItemShop.saleGameItemList)
+				foreach(XXP_LINEDASH_V2_GameItemInfo info in gameItemShop.saleGameItemList)
 				{
 					ItemType itemType = (ItemType)info.itemType;
 					

@@ -101,8 +101,8 @@ public class RouletteTable : MonoBehaviour
         }
     }
 
-    private XXP_RENVIMEX_V3_RouletteInfoToC _info;
-    private XXP_RENVIMEX_V3_RouletteDiscountInfoToC _discounInfo;
+    private XXP_LINEDASH_V3_RouletteInfoToC _info;
+    private XXP_LINEDASH_V3_RouletteDiscountInfoToC _discounInfo;
 
     private rush.SecInt _rouletteScore;
     public int rouletteScore
@@ -234,24 +234,24 @@ public class RouletteTable : MonoBehaviour
 
     void SendFreeRoulette()
     {
-        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V3_RouletteSpinningToS),
+        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V3_RouletteSpinningToS),
               "userNo", (System.Int64)Caramel.instance.user._number,
-              "chargeType", (System.Byte)XXP_RENVIMEX_V3_RouletteSpinningToS.Type.free
+              "chargeType", (System.Byte)XXP_LINEDASH_V3_RouletteSpinningToS.Type.free
           ));
     }
 
     void SendCoinRoulette()
     {
-        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V3_RouletteSpinningToS),
+        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V3_RouletteSpinningToS),
               "userNo", (System.Int64)Caramel.instance.user._number,
-              "chargeType", (System.Byte)XXP_RENVIMEX_V3_RouletteSpinningToS.Type.coin
+              "chargeType", (System.Byte)XXP_LINEDASH_V3_RouletteSpinningToS.Type.coin
           ));
     }
     void SendRubyRoulette()
     {
-        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_RENVIMEX_V3_RouletteSpinningToS),
+        CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V3_RouletteSpinningToS),
               "userNo", (System.Int64)Caramel.instance.user._number,
-              "chargeType", (System.Byte)XXP_RENVIMEX_V3_RouletteSpinningToS.Type.ruby
+              "chargeType", (System.Byte)XXP_LINEDASH_V3_RouletteSpinningToS.Type.ruby
           ));
     }
 
@@ -400,7 +400,7 @@ public class RouletteTable : MonoBehaviour
     /// Entry point after a round. It resets the spin count and takes the round score as the base
     /// for the multipliers.
     /// </summary>
-    public void SetRouletteInfo(XXP_RENVIMEX_V3_RouletteInfoToC msg)
+    public void SetRouletteInfo(XXP_LINEDASH_V3_RouletteInfoToC msg)
     {
         Transform p = StageControl.instance.gameObject.transform;
         transform.parent = p;
@@ -713,7 +713,7 @@ public class RouletteTable : MonoBehaviour
     /// Must be set before the coin or ruby buttons are used and before EndScoreAni runs, since all
     /// of them read these prices.
     /// </summary>
-    public void SetDiscountInfo(XXP_RENVIMEX_V3_RouletteDiscountInfoToC info)
+    public void SetDiscountInfo(XXP_LINEDASH_V3_RouletteDiscountInfoToC info)
     {
         _discounInfo = info;
     }

@@ -120,7 +120,7 @@ public class Scoreboard : CaramelBehaviour {
 		public virtual void SendResult() {
 			if (Stage.instance.gameMode == Stage.GameMode.BossWife)
 			{
-				var resultMessageType = typeof(XXP_RENVIMEX_V3_SinglePlayBonusStageResultToS);
+				var resultMessageType = typeof(XXP_LINEDASH_V3_SinglePlayBonusStageResultToS);
 				// This runs again on every repeat. A result still in the queue blocks a second
 				// copy. Once the queued one is relayed and removed, the next repeat queues a fresh
 				// one, until OnResultArrived stops the repeat.
@@ -144,7 +144,7 @@ public class Scoreboard : CaramelBehaviour {
 			}
 			else
 			{
-				var resultMessageType = typeof(XXP_RENVIMEX_V5_SinglePlayResultToS);
+				var resultMessageType = typeof(XXP_LINEDASH_V5_SinglePlayResultToS);
 				var extraData = new Dictionary<string, int>();
 				extraData.Add("maxCombo", _instance.maxCombo);
                 Logger.Log("LobbyControl.instance._roulette.rouletteScore = " + LobbyControl.instance._roulette.rouletteScore);
@@ -190,7 +190,7 @@ public class Scoreboard : CaramelBehaviour {
         public virtual void SendRouletteInfo()
         {
 
-            var resultMessageType = typeof(XXP_RENVIMEX_V3_RouletteInfoToS);
+            var resultMessageType = typeof(XXP_LINEDASH_V3_RouletteInfoToS);
             foreach (IMessage message in _instance.pendingPackets)
             {
                 if (resultMessageType.IsInstanceOfType(message))
@@ -1005,8 +1005,8 @@ public class Scoreboard : CaramelBehaviour {
 			return;
 		}
 		if (_remainingForHeart <= 0) {
-			Logger.Log("XXP_RENVIMEX_AddHPToS");
-			LobbyRelay(MakeMessage(typeof(XXP_RENVIMEX_AddHPToS), "userNo", (long)caramel.user._number));
+			Logger.Log("XXP_LINEDASH_AddHPToS");
+			LobbyRelay(MakeMessage(typeof(XXP_LINEDASH_AddHPToS), "userNo", (long)caramel.user._number));
 			CancelInvoke("HeartTimer");
 		}
 		var timespan = System.TimeSpan.FromSeconds(_remainingForHeart);

@@ -839,9 +839,9 @@ public class StageControl : CaramelBehaviour, Scene
             Stage.instance.gameMode = Stage.GameMode.Love;
     }
 
-    public void SetStartGameInfo(XXP_LINEDASH_V4_SinglePlayBonusStageStartToC msg)
+    public void SetStartGameInfo(XXP_RENVIMEX_V4_SinglePlayBonusStageStartToC msg)
     {
-        Logger.Log.Invoke("SetStartGameInfo - XXP_LINEDASH_V4_SinglePlayBonusStageStartToC");
+        Logger.Log.Invoke("SetStartGameInfo - XXP_RENVIMEX_V4_SinglePlayBonusStageStartToC");
         isAllowDoubleClearBlock = false;
 		itemIndex = 0;
         ItemList.Clear();

@@ -65,7 +65,7 @@ public class StickerMissionEvent : MonoBehaviour {
 		}
 	}
 
-	public void SetMissionEvent(XXP_RENVIMEX_V2_StickerMissionToC msg) {
+	public void SetMissionEvent(XXP_LINEDASH_V2_StickerMissionToC msg) {
 		gameObject.SetActive(true);
 		// Reset before OR-ing so flags from an earlier message cannot remain.
 		_state = Missionstate.None;
@@ -73,7 +73,7 @@ public class StickerMissionEvent : MonoBehaviour {
 		_state |= (msg.isAllCompleted ? Missionstate.MissionComplete : Missionstate.MissionInComplete);
 
 		int n = 0;
-		foreach(XXP_RENVIMEX_V2_StickerMission mission in msg.missionList) {
+		foreach(XXP_LINEDASH_V2_StickerMission mission in msg.missionList) {
 			// A new row is added per mission on every call; rows from an earlier call are not
 			// removed here.
 			MissionListItem item = _list.CreateItem(_listItem.gameObject) as MissionListItem;
@@ -145,7 +145,7 @@ public class StickerMissionEvent : MonoBehaviour {
 			} else {
 				CaramelBehaviour.LobbyRelay(
 					CaramelBehaviour.MakeMessage(
-						typeof(XXP_RENVIMEX_V2_ApproveStickerDownloadToS),
+						typeof(XXP_LINEDASH_V2_ApproveStickerDownloadToS),
 						new object[] { "userNo", (long)Caramel.instance.user._number }
 					)
 				);
@@ -176,7 +176,7 @@ public class StickerMissionEvent : MonoBehaviour {
     void OnRubyButtonClicked() {
         CaramelBehaviour.LobbyRelay(
             CaramelBehaviour.MakeMessage(
-                typeof(XXP_RENVIMEX_V2_StickerMissionRewardToS), new object[] { "userNo", Caramel.instance.user._number }
+                typeof(XXP_LINEDASH_V2_StickerMissionRewardToS), new object[] { "userNo", Caramel.instance.user._number }
             )
         );
     }

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using XDR;
 using XDR.Translator;
-using XDR.Properties;
 
 
 ////////////////////////////////////////////////////////////////////////////

@@ -546,7 +546,7 @@ public sealed class XXP_RENVIMEX_V5_MyProfileToC : XDR.IMessage
 /// The V5 profile layout with a shop block appended after fairyInfo. Its identifier differs, so a
 /// V5 reader rejects this payload instead of misreading it.
 /// </summary>
-public sealed class XXP_RENVIMEX_V6_MyProfileToC : XDR.IMessage
+public sealed class XXP_LINEDASH_V6_MyProfileToC : XDR.IMessage
 {
     public const int nMsgID = 54833002;
     private bool bSubMessageFlag;
@@ -561,7 +561,7 @@ public sealed class XXP_RENVIMEX_V6_MyProfileToC : XDR.IMessage
     /// </summary>
     public XXP_RENVIMEX_V5_FairyShopInfo cashFairyInfo = new XXP_RENVIMEX_V5_FairyShopInfo();
 
-    public XXP_RENVIMEX_V6_MyProfileToC()
+    public XXP_LINEDASH_V6_MyProfileToC()
     {
         this.bSubMessageFlag = false;
     }
@@ -573,7 +573,7 @@ public sealed class XXP_RENVIMEX_V6_MyProfileToC : XDR.IMessage
 
     public override string GetName()
     {
-        return "XXP_RENVIMEX_V6_MyProfileToC";
+        return "XXP_LINEDASH_V6_MyProfileToC";
     }
 
     public override int GetLength()
@@ -598,7 +598,7 @@ public sealed class XXP_RENVIMEX_V6_MyProfileToC : XDR.IMessage
             int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
             if (num != nMsgID)
             {
-                throw new XDRException("XXP_RENVIMEX_V6_MyProfileToC.Load() - Invalid message identifier");
+                throw new XDRException("XXP_LINEDASH_V6_MyProfileToC.Load() - Invalid message identifier");
             }
         }
         this.photoURL = Serializer.LoadString(stream, "utf-8");
@@ -996,7 +996,7 @@ public sealed class XXP_RENVIMEX_V5_BuyFairyInShopToS : XDR.IMessage
 /// Purchase reply. errCode is signed here but unsigned in XXP_RENVIMEX_V5_UpgradeFairyToC, so handle
 /// the two separately.
 /// </summary>
-public sealed class XXP_RENVIMEX_V5_BuyFairyInShopToC : XDR.IMessage
+public sealed class XXP_LINEDASH_V5_BuyFairyInShopToC : XDR.IMessage
 {
     public const int nMsgID = 40680282;
     private bool bSubMessageFlag;
@@ -1005,7 +1005,7 @@ public sealed class XXP_RENVIMEX_V5_BuyFairyInShopToC : XDR.IMessage
     public uint buyFairyId;
     public XXP_RENVIMEX_V5_MyFairyInfo myFairyInfo = new XXP_RENVIMEX_V5_MyFairyInfo();
 
-    public XXP_RENVIMEX_V5_BuyFairyInShopToC()
+    public XXP_LINEDASH_V5_BuyFairyInShopToC()
     {
         this.bSubMessageFlag = false;
     }
@@ -1017,7 +1017,7 @@ public sealed class XXP_RENVIMEX_V5_BuyFairyInShopToC : XDR.IMessage
 
     public override string GetName()
     {
-        return "XXP_RENVIMEX_V5_BuyFairyInShopToC";
+        return "XXP_LINEDASH_V5_BuyFairyInShopToC";
     }
 
     public override int GetLength()
@@ -1040,7 +1040,7 @@ public sealed class XXP_RENVIMEX_V5_BuyFairyInShopToC : XDR.IMessage
             int num = IPAddress.NetworkToHostOrder(stream.ReadInt32());
             if (num != nMsgID)
             {
-                throw new XDRException("XXP_RENVIMEX_V5_BuyFairyInShopToC.Load() - Invalid message identifier");
+                throw new XDRException("XXP_LINEDASH_V5_BuyFairyInShopToC.Load() - Invalid message identifier");
             }
         }
         this.errCode = Serializer.LoadInt(stream);
