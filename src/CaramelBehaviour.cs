@@ -9,7 +9,6 @@ using System.IO;
 
 using UnityEngine;
 
-using Logger = Caramel.Logger;
 using U = UtilFunctions;
 using XDR;
 
@@ -194,7 +193,7 @@ public class CaramelBehaviour : MonoBehaviour {
             foreach (Delegate h in handlers) {
                 object target = h.Target;
                 if (target == null) continue;
-                FieldInfo field = target.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo field = target.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
                 if (field != null && fieldValue.Equals(field.GetValue(target))) {
                     handler -= (Caramel.Handler)h;
                 }
@@ -219,7 +218,7 @@ public class CaramelBehaviour : MonoBehaviour {
             foreach (Delegate h in handlers) {
                 object target = h.Target;
                 if (target == null) continue;
-                FieldInfo field = target.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo field = target.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
                 if (field != null && fieldValue.Equals(field.GetValue(target))) {
                     handler -= (Caramel.Handler<TArg>)h;
                 }
@@ -245,7 +244,7 @@ public class CaramelBehaviour : MonoBehaviour {
             foreach (Delegate h in handlers) {
                 object target = h.Target;
                 if (target == null) continue;
-                FieldInfo field = target.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo field = target.GetType().GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
                 if (field != null && fieldValue.Equals(field.GetValue(target))) {
                     handler -= (Caramel.Handler<TArg0, TArg1>)h;
                 }
@@ -273,13 +272,13 @@ public class CaramelBehaviour : MonoBehaviour {
             }
 
             Type type = t.GetType();
-            FieldInfo field = type.GetField("__wrappedTarget", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo field = type.GetField("__wrappedTarget", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
             if (field != null && field.GetValue(t) == target) {
                 handler -= (Caramel.Handler)h;
                 continue;
             }
 
-            field = type.GetField("__wrappedHandler", BindingFlags.NonPublic | BindingFlags.Instance);
+            field = type.GetField("__wrappedHandler", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
             if (field != null && ((Delegate)field.GetValue(t)).Target == target) {
                 handler -= (Caramel.Handler)h;
                 continue;
@@ -302,13 +301,13 @@ public class CaramelBehaviour : MonoBehaviour {
             }
 
             Type type = t.GetType();
-            FieldInfo field = type.GetField("__wrappedTarget", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo field = type.GetField("__wrappedTarget", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
             if (field != null && field.GetValue(t) == target) {
                 handler -= (Caramel.Handler<TArg>)h;
                 continue;
             }
 
-            field = type.GetField("__wrappedHandler", BindingFlags.NonPublic | BindingFlags.Instance);
+            field = type.GetField("__wrappedHandler", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
             if (field != null && ((Delegate)field.GetValue(t)).Target == target) {
                 handler -= (Caramel.Handler<TArg>)h;
                 continue;
@@ -331,13 +330,13 @@ public class CaramelBehaviour : MonoBehaviour {
             }
 
             Type type = t.GetType();
-            FieldInfo field = type.GetField("__wrappedTarget", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo field = type.GetField("__wrappedTarget", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
             if (field != null && field.GetValue(t) == target) {
                 handler -= (Caramel.Handler<TArg0, TArg1>)h;
                 continue;
             }
 
-            field = type.GetField("__wrappedHandler", BindingFlags.NonPublic | BindingFlags.Instance);
+            field = type.GetField("__wrappedHandler", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
             if (field != null && ((Delegate)field.GetValue(t)).Target == target) {
                 handler -= (Caramel.Handler<TArg0, TArg1>)h;
                 continue;
@@ -365,7 +364,7 @@ public class CaramelBehaviour : MonoBehaviour {
     /// even. Names must be public instance fields.
     /// </summary>
     public static XDR.IMessage MakeMessage(Type type, params object[] fields) {
-        XDR.IMessage message = (XDR.IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public, null, null, null);
+        XDR.IMessage message = (XDR.IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance, null, null, null);
         for (int i = 0; i < fields.Length; i += 2) {
             type.InvokeMember((string)fields[i], BindingFlags.Public | BindingFlags.SetField, null, message, new object[] { fields[i + 1] });
         }
@@ -467,7 +466,7 @@ public class CaramelBehaviour : MonoBehaviour {
                 continue;
             }
 
-            XDR.IMessage message = (XDR.IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public,
+            XDR.IMessage message = (XDR.IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance,
                                                    null, null, null);
             XDR.Translator.Serializer.LoadMessage(br, message);
 
@@ -489,7 +488,7 @@ public class CaramelBehaviour : MonoBehaviour {
                 MemoryStream inflatedMS = new MemoryStream();
                 UZip.Inflate(UZip.StreamWriter(inflatedMS), UZip.StreamReader(new MemoryStream(m.vecData)));
 
-                message = (XDR.IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public,
+                message = (XDR.IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance,
                                                        null, null, null);
                 // Decoding starts at offset 4 of the inflated data, so the first 4 bytes are
                 // skipped.
@@ -916,11 +915,11 @@ public class CaramelBehaviour : MonoBehaviour {
         return false;
     }
 
-    public static void ShowOkayDialog(string msg, Action okay, Action deny) {
+    public static void ShowOkayDialog(string msg, Action okay = null, Action deny = null) {
         YesNoDialog.ShowOkay(msg, okay, deny);
     }
 
-    public static void ShowErrDialog(string msg, string errCode, Action okay, Action deny)
+    public static void ShowErrDialog(string msg, string errCode, Action okay = null, Action deny = null)
     {
         YesNoDialog.ShowErr(msg, errCode, okay, deny);
     }
