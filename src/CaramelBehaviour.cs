@@ -9,7 +9,6 @@ using System.IO;
 
 using UnityEngine;
 
-using U = UtilFunctions;
 using XDR;
 
 using Error = Caramel.Error;
@@ -366,7 +365,7 @@ public class CaramelBehaviour : MonoBehaviour {
     public static XDR.IMessage MakeMessage(Type type, params object[] fields) {
         XDR.IMessage message = (XDR.IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance, null, null, null);
         for (int i = 0; i < fields.Length; i += 2) {
-            type.InvokeMember((string)fields[i], BindingFlags.Public | BindingFlags.SetField, null, message, new object[] { fields[i + 1] });
+            type.InvokeMember((string)fields[i], BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetField, null, message, new object[] { fields[i + 1] });
         }
         return message;
     }

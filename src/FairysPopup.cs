@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
-using Logger;
-using EZAnimation;
+using static Logger;
 using XDR;
 
 public class FairysPopup : MonoBehaviour
@@ -383,7 +382,7 @@ public class FairysPopup : MonoBehaviour
 
         // The request starts only after the purchase popup confirms. The same retry loop as for
         // upgrades then sends it again every 3 s until a reply clears message.
-        _purchasePopup.ShowPopup(_limitedFairyPrice, _limitedBeanBonus, buyFairyIndex, (System.Action)delegate {
+        _purchasePopup.ShowPopup(_limitedFairyPrice, _limitedBeanBonus, (System.Action)delegate {
             message = delegate {
                 SendBuyLimitedFairy(fairyindex);
             };

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XXP_LINEDASH;
 using XDR;
 
 

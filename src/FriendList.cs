@@ -1,6 +1,5 @@
 using UnityEngine;
 using XDR;
-using XXP_LINEDASH;
 
 /// <summary>
 /// Friend list shared by invite, share and heart-request screens; each Open*Style call shows

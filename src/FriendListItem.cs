@@ -1,6 +1,5 @@
 using UnityEngine;
 using XDR;
-using XXP_LINEDASH;
 
 /// <summary>
 /// One row of the friend list; re-requests its portrait on every enable and cancels it on disable.

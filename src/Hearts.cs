@@ -4,7 +4,6 @@ using rush;
 using System;
 using System.Collections.Generic;
 using XDR;
-using XXP_LINEDASH;
 
 /// <summary>
 /// Life counter; sprite animation index 0 is a full life and 1 an empty one.

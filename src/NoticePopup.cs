@@ -268,7 +268,7 @@ public class NoticePopup : Sprite
 		// Placed at (320, -480, -10), adjusted by AdjustPosition, then y is forced to -440,
 		// overriding any vertical change from the adjustment.
 		gameObject.transform.localPosition = new Vector3(320, -480, -10f);
-		this.transform.AdjustPosition(20f);
+		CaramelBehaviour.AdjustPosition(this.transform, 20f);
 
 		Vector3 _local = this.transform.localPosition;
 		_local.y = -440f;

@@ -1,11 +1,7 @@
-using Packets;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using XDR;
-
-using Banana.Logging;
-using Banana.Timing;
 
 using rush;
 

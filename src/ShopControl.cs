@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Security.Cryptography;
 using System;
+using XDR;
 
 
 public class ShopControl : CaramelBehaviour {

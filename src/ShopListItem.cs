@@ -34,7 +34,7 @@ public class ShopListItem : UIListItemContainer {
         if (int.TryParse(convertedStr, out howMany)) {
             Logger.LogWarning("howMany + LobbyControl.instance._hearts.count" + howMany + LobbyControl.instance._hearts.count);
             if (howMany + LobbyControl.instance._hearts.count > 1004) {
-                ShowOkayDialog(desc.WarningExceedHearts, null, null);
+                CaramelBehaviour.ShowOkayDialog(desc.WarningExceedHearts, null, null);
                 return true;
             }
             return false;
@@ -49,7 +49,7 @@ public class ShopListItem : UIListItemContainer {
         if (int.TryParse(_quantity.Text, out howMany)) {
             Logger.LogWarning("howMany + LobbyControl.instance.rubies" + howMany + LobbyControl.instance.rubies);
             if (howMany + LobbyControl.instance.rubies > 99999) {
-                ShowOkayDialog(desc.WarningExceedRuby, null, null);
+                CaramelBehaviour.ShowOkayDialog(desc.WarningExceedRuby, null, null);
                 return true;
             }
             return false;
@@ -64,7 +64,7 @@ public class ShopListItem : UIListItemContainer {
 
         if (loby == null) {
             // 서버로부터 메세지 받지 못하거나 했을 경우에.
-            ShowRetryConnectQuestion();
+            CaramelBehaviour.ShowRetryConnectQuestion();
             return;
         }
 
@@ -79,7 +79,7 @@ public class ShopListItem : UIListItemContainer {
         string msg = isRuby ? string.Format(desc.RubyPurchasingQuestion, _quantity.Text, _price.Text)
                            : string.Format(desc.HeartPurchasingQuestion, _quantity.Text);
 
-        ShowOkayDialog(msg, delegate() {
+        CaramelBehaviour.ShowOkayDialog(msg, delegate() {
             if (isRuby) { // 구입 요청
                 Scoreboard.instance.savePurchaseLauncedProductID = productID;
                 Caramel.instance.controller.LaunchPurchase(productID, 0, true);
@@ -90,7 +90,7 @@ public class ShopListItem : UIListItemContainer {
                     return;
                 }
 
-                Scoreboard.instance.Relay(MakeMessage(typeof(XXP_LINEDASH_BuyHPItemInShopToS), "userNo", (long)Caramel.instance.user._number, "itemCode", itemCodeToLong));
+                Scoreboard.instance.Relay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_BuyHPItemInShopToS), "userNo", (long)Caramel.instance.user._number, "itemCode", itemCodeToLong));
             }
         }, null);
     }

@@ -1,4 +1,3 @@
-using com.RENVIVIA.Caramel;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -175,7 +175,15 @@ namespace UnityEngine
 		// child object named after the field, holding a new component of that type, filled the same
 		// way. GameObject and Transform fields take only an object of the field's name. Lists and
 		// arrays stay as they are.
+		// Only what the start made is taken, never a blank this fill made nor a prefab, so that blanks
+		// are not shared between fields.
+		static List<GameObject> made;
+
 		public static void FillSerializedFields() {
+			made = GameObject.all.FindAll(go => {
+				for (Transform t = go.transform; t; t = t.parent) if (t.gameObject.asset) return false;
+				return true;
+			});
 			foreach (GameObject go in GameObject.all.ToArray()) {
 				foreach (Component c in go.components.ToArray()) Fill(c, 0);
 			}
@@ -197,7 +205,7 @@ namespace UnityEngine
 
 		static Object Existing(Type type, string name) {
 			Object first = null;
-			foreach (GameObject go in GameObject.all) {
+			foreach (GameObject go in made) {
 				if (type == typeof(GameObject)) {
 					if (go.name == name) return go;
 					continue;
