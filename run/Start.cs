@@ -19,6 +19,7 @@ public static class Start
 	static Dictionary<string, GameObject> made;
 	static List<GameObject> roots;
 	static List<GameObject> prefabs;
+	static GameObject[] fairies, limitedFairies;
 
 	/// <summary>
 	/// Makes the scene and registers what the code loads; the frame loop then runs from
@@ -109,6 +110,9 @@ public static class Start
 		Prefab<LastWeekRankingList>("Prefabs/LastWeekRanking");
 		Prefab<StickerMissionEvent>("Prefabs/MissionEventPopup");
 		Prefab<RouletteGuide>("Prefabs/Roulette_Guide_2");
+		// The fairies the scene's Fairys hold (two rows of four on the profile, one limited row).
+		fairies = Assets("Fairys/fairy_", 8);
+		limitedFairies = Assets("Fairys/limited_", 4);
 
 		// The fonts of LPUIManager.InitFont (the Japanese font's material has the path of its text
 		// asset, and the stand-in keeps one asset a path).
@@ -128,8 +132,13 @@ public static class Start
 		lobby._splash.name = "splash";
 		lobby._rankingList.transform.parent = lobby._mainBoard;
 		lobby._inputblocker.transform.parent = popups;
+		lobby._profilePopup._purchasePopup.transform.parent = popups;
+		lobby._profilePopup._upgradePopup.transform.parent = popups;
+		lobby._profilePopup._rewardPopup.transform.parent = popups;
 		Wire(lobby._loginButton, lobby, "OnEnterButtonClicked");
 		Wire(Child<UIButton>(lobby._shop, "close_button"), lobby, "OnCloseShopButtonClicked");
+		Wire(lobby._noticePopup._exposeCheck, lobby._noticePopup, "OnExposeRadioClicked");
+		Wire(Child<UIButton>(lobby._settings, "userno_button"), lobby._settings, "OnUserNoButtonClicked");
 		List<GameObject> all = new List<GameObject>(roots);
 		all.AddRange(prefabs);
 		foreach (GameObject go in all)
@@ -188,7 +197,7 @@ public static class Start
 	}
 
 	// As the scene wires a button: a tap calls that method of the script.
-	static void Wire(UIButton button, MonoBehaviour script, string method)
+	static void Wire(AutoSpriteControlBase button, MonoBehaviour script, string method)
 	{
 		button.scriptWithMethodToInvoke = script;
 		button.methodToInvoke = method;
@@ -228,6 +237,41 @@ public static class Start
 		return go.AddComponent<T>();
 	}
 
+	// count prefabs that the scene references and the code does not load by path: blank assets.
+	static GameObject[] Assets(string path, int count)
+	{
+		GameObject[] assets = new GameObject[count];
+		for (int i = 0; i < count; ++i)
+		{
+			assets[i] = new GameObject(path.Substring(path.LastIndexOf('/') + 1) + i);
+			Resources.Register(path + i, assets[i]);
+		}
+		return assets;
+	}
+
+	static void Fairies(Fairys f)
+	{
+		f._fairys = fairies;
+		f._limitedfairys = limitedFairies;
+	}
+
+	// A row of fairies on the profile: a FairyGroup of four decks, each with its lock (upgrade or
+	// buy), open and equip buttons.
+	static void Decks(GameObject row, string lockMethod)
+	{
+		FairyGroup g = row.AddComponent<FairyGroup>();
+		g._fairyBG = Child<PackedSprite>(g, "_fairyBG");
+		g._fairyDeck = Children<FairyDeck>(g, "_fairyDeck", ProfilePopup.FAIRY_GROUP_CNT);
+		foreach (FairyDeck d in g._fairyDeck)
+		{
+			d._fairyLock = Child<UIButton>(d, "_fairyLock");
+			d._fairyOpen = Child<UIButton>(d, "_fairyOpen");
+			d._equipBtn = Child<UIStateToggleBtn>(d, "_equipBtn");
+			Wire(d._fairyLock, d, lockMethod);
+			Wire(d._equipBtn, d, "OnEquipFairyButtonClicked");
+		}
+	}
+
 	/// <summary>
 	/// The lists and arrays the code indexes get as many elements as it indexes, the children it
 	/// finds by name are made; every other list or array field left null becomes empty, so that the
@@ -249,6 +293,9 @@ public static class Start
 		{
 			Hearts h = (Hearts)c;
 			h._sprites = Children<PackedSprite>(c, "_sprites", 5);
+			// Each heart pops with its own animation when it fills.
+			foreach (PackedSprite s in h._sprites)
+				s.gameObject.AddComponent<Animation>().clip = new AnimationClip();
 			Child<Animation>(h._radiation, "heart").clip = new AnimationClip();
 			if (!h._radiation.GetComponent<Animation>())
 				h._radiation.gameObject.AddComponent<Animation>();
@@ -256,7 +303,10 @@ public static class Start
 		else if (c is LobbyControl)
 			Child<Animation>(((LobbyControl)c)._heartRadiation, "heart").clip = new AnimationClip();
 		else if (c is RouletteTable)
+		{
 			((RouletteTable)c)._rouletteBoardNumber = Children<SpriteText>(c, "_rouletteBoardNumber", 9);
+			((RouletteTable)c)._halo.gameObject.AddComponent<Animation>();
+		}
 		else if (c is LuckyRoulettePopup)
 		{
 			LuckyRoulettePopup l = (LuckyRoulettePopup)c;
@@ -268,6 +318,8 @@ public static class Start
 			StickerMissionEvent m = (StickerMissionEvent)c;
 			m._btnRubyLabel = Children<GlobalSprite>(c, "_btnRubyLabel", 2);
 			m._btnStampLabel = Children<GlobalSprite>(c, "_btnStampLabel", 2);
+			Wire(m._btnRuby, m, "OnRubyButtonClicked");
+			Wire(m._btnStamp, m, "OnStickerDownloadClicked");
 		}
 		else if (c is SlotMachine)
 		{
@@ -275,11 +327,39 @@ public static class Start
 			Child<PackedSprite>(m._gatchaItem, "count");
 			m._fragments = Children<PackedSprite>(c, "_fragments", m._settlePositions.Length);
 			m._lightballs = Children<Sprite>(c, "_lightballs", 1);
+			m._blurMaterial = new Material((Shader)null);
+			m._halo.gameObject.AddComponent<Animation>().clip = new AnimationClip();
 		}
 		else if (c is Result)
 			Child<GlobalSprite>(((Result)c)._restartButton, "label");
 		else if (c is NoticePopup)
 			Child<GlobalText>(((NoticePopup)c)._exposeCheck, "description");
+		else if (c is LuckyBagEventPopup)
+			((LuckyBagEventPopup)c)._halo.AddComponent<Animation>().clip = new AnimationClip();
+		else if (c is Fairys)
+			Fairies((Fairys)c);
+		else if (c is ProfilePopup)
+			((ProfilePopup)c)._beanBonusEff.AddComponent<Animation>();
+		else if (c is FairyGroupListItem)
+		{
+			FairyGroupListItem g = (FairyGroupListItem)c;
+			g._selectFairy = new AnimationClip();
+			g._myFairyMark.gameObject.AddComponent<Animation>();
+			Fairies(g._fairys.AddComponent<Fairys>());
+			Decks(g._fairyGroup, "OnUpgradeFairyButtonClicked");
+			Decks(g._limitedFairyGroup, "OnPurchaseFairyButtonClicked");
+		}
+		else if (c is FairyUpgradePopup)
+		{
+			FairyUpgradePopup u = (FairyUpgradePopup)c;
+			u._halo.AddComponent<Animation>();
+			u._BG.gameObject.AddComponent<Animation>();
+			Animation a = u._upgradeFairy.gameObject.AddComponent<Animation>();
+			a.AddClip(new AnimationClip(), "pet_fiesta_select");
+			a.AddClip(new AnimationClip(), "up n down");
+		}
+		else if (c is EventPopup)
+			((EventPopup)c)._message = Children<SpriteText>(c, "_message", 1);
 
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 		{
@@ -380,7 +460,7 @@ public static class Start
 			AutoSpriteControlBase control = go.GetComponent<AutoSpriteControlBase>();
 			if (!control)
 				throw new ArgumentException("no button at " + Path(go.transform));
-			control.Tap();
+			Host.Tap(control.transform.position, control.Tap);
 			return;
 		}
 		foreach (GameObject root in Roots())
@@ -389,7 +469,7 @@ public static class Start
 			{
 				if (control.scriptWithMethodToInvoke && control.scriptWithMethodToInvoke.gameObject == go && control.methodToInvoke == method)
 				{
-					control.Tap();
+					Host.Tap(control.transform.position, control.Tap);
 					return;
 				}
 			}

@@ -549,6 +549,11 @@ public class Bootstrap : CaramelBehaviour
 		}
 	}
 
+	private void RetryDeliver()
+	{
+		controller.XShopDeliver();
+	}
+
 	private void OnDisconnected()
 	{
 		// With the lobby gone but the room still connected, the room is disconnected before

@@ -799,7 +799,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
     void OnGachaEnableInfo(XXP_LINEDASH_V5_GachaEnableInfoToC msg)
     {
-        _itemPurchasing._slotButton.controlIsEnabled = msg.bGachaEnable;
+        itemPurchasing._slotButton.controlIsEnabled = msg.bGachaEnable;
     }
     void OnEquipFairy(XXP_RENVIMEX_V5_EquipFairyToC msg)
     {
@@ -2375,7 +2375,7 @@ public class LobbyControl : CaramelBehaviour, Scene
                 CaramelBehaviour.LobbyRelay( 
                		CaramelBehaviour.MakeMessage(
                     typeof(XXP_LINEDASH_V2_StickerMissionToS), 
-                        "userNo",       CaramelBehaviour.caramel.user._number 
+                        "userNo",       (ulong)CaramelBehaviour.caramel.user._number 
                     )
                 );
             });
@@ -2385,7 +2385,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 	        CaramelBehaviour.LobbyRelay( 
 	       		CaramelBehaviour.MakeMessage(
 	            typeof(XXP_LINEDASH_V2_StickerMissionToS), 
-	                "userNo",       CaramelBehaviour.caramel.user._number 
+	                "userNo",       (ulong)CaramelBehaviour.caramel.user._number 
 	            )
 	        );
         }

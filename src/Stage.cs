@@ -391,22 +391,17 @@ public class Stage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A random landed normal jewel (any normal one while all fall), or null.
+	/// A random landed normal jewel without a coin (a falling one when none has landed), or null.
 	/// </summary>
 	Jewel PickNormal() {
-		List<Jewel> normals = new List<Jewel>(CAPACITY);
-		bool landed = false;
-		for(int y = 0; y < ROW; ++y)
-			for(int x = 0; x < COLUMN; ++x) {
-				Jewel j = board[x, y];
-				if(!j || !j.IsNormalBlock() || j.coinLunched) continue;
-				if(j.landed && !landed) {
-					normals.Clear();
-					landed = true;
-				}
-				if(j.landed || !landed) normals.Add(j);
-			}
-		return normals.Count > 0 ? normals[UnityEngine.Random.Range(0, normals.Count)] : null;
+		List<Jewel> landed = new List<Jewel>(CAPACITY), falling = new List<Jewel>(CAPACITY);
+		foreach(Jewel j in board) {
+			if(!j || !j.IsNormalBlock() || j.coinLunched) continue;
+			if(j.landed) landed.Add(j);
+			else falling.Add(j);
+		}
+		List<Jewel> from = landed.Count > 0 ? landed : falling;
+		return from.Count > 0 ? from[UnityEngine.Random.Range(0, from.Count)] : null;
 	}
 
 	/// <summary>

@@ -176,7 +176,7 @@ public class StickerMissionEvent : MonoBehaviour {
     void OnRubyButtonClicked() {
         CaramelBehaviour.LobbyRelay(
             CaramelBehaviour.MakeMessage(
-                typeof(XXP_LINEDASH_V2_StickerMissionRewardToS), new object[] { "userNo", Caramel.instance.user._number }
+                typeof(XXP_LINEDASH_V2_StickerMissionRewardToS), new object[] { "userNo", (ulong)Caramel.instance.user._number }
             )
         );
     }

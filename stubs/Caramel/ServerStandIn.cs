@@ -60,6 +60,16 @@ public static class ServerStandIn
 		caramel.SetError(domain, Caramel.Error.Remote, code, description, domain + " " + code);
 	}
 
+	// The library's "Warning.Version" flavor, as the sign-in raises it when a newer client is out:
+	// its "URL" is the page of the new version.
+	public static void WarnVersion(string url)
+	{
+		Flavor flavor = Caramel.ActiveFlavor("Warning.Version");
+		flavor["URL"] = url;
+		Caramel.instance.flavors.Add(flavor);
+		Caramel.instance.OnFlavor(flavor);
+	}
+
 	// The only way billing pays.
 	public static void Pay(string productId)
 	{

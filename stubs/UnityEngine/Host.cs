@@ -80,6 +80,26 @@ namespace UnityEngine
 			Input.nextKeysUp.Add(key);
 		}
 
+		static Vector3 lastTap;
+		static float lastTapTime = -1;
+		static int taps;
+
+		// A tap on the screen at that point: while tapped runs, Input holds one touch ending there,
+		// its tapCount counting the taps in a row on that spot (each within half a second of
+		// stand-in time of the one before), as the device counts them.
+		public static void Tap(Vector3 position, Action tapped) {
+			taps = position == lastTap && Time.time - lastTapTime <= 0.5f ? taps + 1 : 1;
+			lastTap = position;
+			lastTapTime = Time.time;
+			List<Touch> before = Input.touchList;
+			Input.touchList = new List<Touch> { new Touch { phase = TouchPhase.Ended, position = position, tapCount = taps } };
+			try {
+				tapped();
+			} finally {
+				Input.touchList = before;
+			}
+		}
+
 		public static void Seed(int seed) {
 			Random.seed = seed;
 		}
@@ -158,6 +178,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Time.time = 0;
 			quitRequested = false;
+			lastTapTime = -1;
 			Random.seed = 0;
 			PlayerPrefs.Forget();
 		}

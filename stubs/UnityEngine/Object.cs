@@ -103,10 +103,16 @@ namespace UnityEngine
 			if (v is Delegate) return null;
 			if (v is Array) {
 				var a = (Array)((Array)v).Clone();
-				for (int i = 0; i < a.Length; i++) a.SetValue(Map(a.GetValue(i), map), i);
+				for (int i = 0; i < a.Length; i++) a.SetValue(a.GetValue(i) == null ? null : Copy(a.GetValue(i), map), i);
 				return a;
 			}
 			Type t = v.GetType();
+			// A serializable class of the game or a kit is kept by value, as Unity serializes it.
+			if (t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace == null) {
+				object s = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+				Remap(s, map);
+				return s;
+			}
 			if (!(v is ICollection) || t.Namespace == null || !t.Namespace.StartsWith("System.Collections") || t.GetConstructor(Type.EmptyTypes) == null) return v;
 			object n = Activator.CreateInstance(t);
 			if (n is IList) {
