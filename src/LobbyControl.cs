@@ -1002,13 +1002,13 @@ public class LobbyControl : CaramelBehaviour, Scene
 				_loveModeBack.SetActive(true);
                 _specialAni.PlayAnim((LPUIManager.language == SystemLanguage.Japanese ? 0 : 1));
 			}
-			else if(_itemPurchasing.gameObject.activeSelf)
+			else if(itemPurchasing.gameObject.activeSelf)
 			{
-				_loveModeBack.transform.parent = _itemPurchasing.gameObject.transform;
+				_loveModeBack.transform.parent = itemPurchasing.gameObject.transform;
                 _loveModeBack.transform.localPosition = new Vector3(-3,-5,18);
                 _loveModeBack.SetActive(true);
                 _specialAni.PlayAnim((LPUIManager.language == SystemLanguage.Japanese ? 0 : 1));
-                _itemPurchasing.ShowLoveModeAni();	
+                itemPurchasing.ShowLoveModeAni();	
 			}
 		}
 	}
@@ -1153,8 +1153,8 @@ public class LobbyControl : CaramelBehaviour, Scene
 		if(_bossWifeAppearPopup.gameObject.activeSelf)
 			_bossWifeAppearPopup.HidePopup();
 
-        if(_itemPurchasing._loveMode.gameObject.activeSelf)
-            _itemPurchasing.OnCloseLoveModepopup();
+        if(itemPurchasing._loveMode.gameObject.activeSelf)
+            itemPurchasing.OnCloseLoveModepopup();
 
 		_rareItemPopup.transform.parent = _states[1].transform;
 		_rareItemPopup.transform.localPosition = new Vector3(320,-430,-80);

@@ -28,6 +28,16 @@ public class LobbyTests
 		return log.ToString();
 	}
 
+	// A new start, frames run until the game is logging in (the sign-in still on its way), then the
+	// commands.
+	static void LoggingIn(params string[] lines)
+	{
+		Play.Boot();
+		for (int i = 0; i < 600 && !(LobbyControl.instance && LobbyControl.instance.loginState == LoginState.Trying); ++i)
+			Play.Do("wait 0.01");
+		Play.Do(lines);
+	}
+
 	[Fact]
 	public void NoticesShowInTurnOneTimeOnlyOnceAndHiddenForTheDay()
 	{
@@ -200,5 +210,47 @@ public class LobbyTests
 		{
 			Host.language = SystemLanguage.English;
 		}
+	}
+
+	[Fact]
+	public void ConnectionErrorsShowTheirDialogsAndLeadBackToTheTitle()
+	{
+		LoggingIn("error NowInMaintenance http://example.com/maint", "wait 1");
+		Assert.Equal("The game is under maintenance.", Play.Text("/YesNoDialog/message"));
+		Assert.Equal(LobbyState.Title, LobbyControl.instance.state);
+
+		LoggingIn("error ClientVersionMismatch http://example.com/store", "wait 1");
+		Assert.Equal("A new version is available.\nPlease update to play the game.", Play.Text("/YesNoDialog/message"));
+		Assert.Contains("OpenURL: http://example.com/store", Log("tap /YesNoDialog OnOkay"));
+
+		LoggingIn("error Remote 77 XLO oops", "wait 1");
+		Assert.Equal("Error Code '2'(4D)", Play.Text("/YesNoDialog/_errCode"));
+		Play.Do("tap /YesNoDialog OnOkay");
+		Assert.Equal(LobbyState.Title, LobbyControl.instance.state);
+		Assert.Null(Caramel.instance.joinedLobby);
+
+		// In the lobby: a forced disconnection joins again; a newer client shows its dialog; the back
+		// key asks to quit, and "yes" ends the program.
+		Play.Boot(MainUI, "wait 3", "error ForcedDisconnection", "wait 1");
+		Assert.NotNull(Caramel.instance.joinedLobby);
+		Assert.Equal(2, Play.Sent<XXP_LINEDASH_V6_FriendRankingToS>().Count);
+		ServerStandIn.WarnVersion("http://example.com/new");
+		Assert.Equal("A new version is available. Update now?", Play.Text("/YesNoDialog/message"));
+		Assert.Contains("OpenURL: http://example.com/new", Log("tap /YesNoDialog OnOkay"));
+		Play.Do("key escape");
+		Assert.Equal("Quit the game?", Play.Text("/YesNoDialog/message"));
+		Play.Do("tap /YesNoDialog OnOkay");
+		Assert.True(Host.quitRequested);
+
+		// When joining again fails, the retry question's "no" drops what waits to be sent and goes
+		// back to the title.
+		Play.Boot(MainUI, "wait 3");
+		ServerStandIn.offerNoLobby = true;
+		Play.Do("error ForcedDisconnection", "wait 1", "tap /Lobby OnSettingButtonClicked", "tap /Lobby/settings OnHelpButtonClicked", "wait 1");
+		Assert.Equal("Lost the connection\nto the game server.\nConnect again?", Play.Text("/YesNoDialog/message"));
+		Assert.NotEmpty(Scoreboard.instance.pendingPackets);
+		Play.Do("tap /YesNoDialog OnDeny");
+		Assert.Empty(Scoreboard.instance.pendingPackets);
+		Assert.Equal(LobbyState.Title, LobbyControl.instance.state);
 	}
 }
