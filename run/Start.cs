@@ -131,6 +131,9 @@ public static class Start
 		lobby._splash.transform.parent = Make("/Lobby/title").transform;
 		lobby._splash.name = "splash";
 		lobby._rankingList.transform.parent = lobby._mainBoard;
+		// The result's popups show on the main page; it hands the ranking list back to the board.
+		lobby._result._main = lobby._states[(int)LobbyState.Main].transform;
+		lobby._result._rankingList = lobby._rankingList.gameObject;
 		lobby._inputblocker.transform.parent = popups;
 		lobby._profilePopup._purchasePopup.transform.parent = popups;
 		lobby._profilePopup._upgradePopup.transform.parent = popups;
@@ -237,6 +240,14 @@ public static class Start
 		return go.AddComponent<T>();
 	}
 
+	// A prefab that the scene references and the code does not load by path: a blank asset with a T.
+	static T Asset<T>(string path) where T : Component
+	{
+		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		Resources.Register(path, go);
+		return go.AddComponent<T>();
+	}
+
 	// count prefabs that the scene references and the code does not load by path: blank assets.
 	static GameObject[] Assets(string path, int count)
 	{
@@ -286,9 +297,19 @@ public static class Start
 			s._moonAnim = Children<PackedSprite>(c, "_moonAnim", (int)StageControl.CharacterAnimType.MAX);
 			s._gmAnim = Children<PackedSprite>(c, "_gmAnim", (int)StageControl.CharacterAnimType.MAX);
 			s._loveAnim = Children<PackedSprite>(c, "_loveAnim", (int)StageControl.CharacterAnimType.MAX);
+			s._timerGauge.filledLayers = Children<PackedSprite>(s._timerGauge, "filledLayers", 2);
 		}
 		else if (c is BossWifeMode)
-			((BossWifeMode)c)._boardPaint = Children<PackedSprite>(c, "_boardPaint", 2);
+		{
+			// The bonus stage's sprites that play their own animation, the heart that flies to the
+			// boss's wife and the hit effect it spawns.
+			BossWifeMode b = (BossWifeMode)c;
+			b._boardPaint = Children<PackedSprite>(c, "_boardPaint", 2);
+			foreach (Component a in new Component[] { b._surpriseGift, b._surpriseGiftBack, b._surpriseText, b._warningLabel,
+				b._revivalGo, b._versusAni, b._sexybossHeart, b._sexybossHeartAni, b._bosswifeHeart.transform })
+				a.gameObject.AddComponent<Animation>().clip = new AnimationClip();
+			b._bossWifeLove.AddComponent<ParticleEmitter>();
+		}
 		else if (c is Hearts)
 		{
 			Hearts h = (Hearts)c;
@@ -304,8 +325,13 @@ public static class Start
 			Child<Animation>(((LobbyControl)c)._heartRadiation, "heart").clip = new AnimationClip();
 		else if (c is RouletteTable)
 		{
-			((RouletteTable)c)._rouletteBoardNumber = Children<SpriteText>(c, "_rouletteBoardNumber", 9);
-			((RouletteTable)c)._halo.gameObject.AddComponent<Animation>();
+			RouletteTable r = (RouletteTable)c;
+			r._rouletteBoardNumber = Children<SpriteText>(c, "_rouletteBoardNumber", 9);
+			r._halo.gameObject.AddComponent<Animation>();
+			foreach (Component a in new Component[] { r._title, r._arrowSpinningAni, r._arrowResultAni, r._resultScoreNum })
+				a.gameObject.AddComponent<Animation>().clip = new AnimationClip();
+			// Each of the bulbs, their root too, is a sprite.
+			r._bulbs.AddComponent<PackedSprite>();
 		}
 		else if (c is LuckyRoulettePopup)
 		{
@@ -331,7 +357,13 @@ public static class Start
 			m._halo.gameObject.AddComponent<Animation>().clip = new AnimationClip();
 		}
 		else if (c is Result)
-			Child<GlobalSprite>(((Result)c)._restartButton, "label");
+		{
+			Result r = (Result)c;
+			Child<GlobalSprite>(r._restartButton, "label");
+			// The stars of the reward effect play their animations.
+			r._expStar.gameObject.AddComponent<Animation>().clip = new AnimationClip();
+			r._expStarEmitter.gameObject.AddComponent<Animation>().clip = new AnimationClip();
+		}
 		else if (c is NoticePopup)
 			Child<GlobalText>(((NoticePopup)c)._exposeCheck, "description");
 		else if (c is LuckyBagEventPopup)
@@ -360,6 +392,35 @@ public static class Start
 		}
 		else if (c is EventPopup)
 			((EventPopup)c)._message = Children<SpriteText>(c, "_message", 1);
+		else if (c is ItemPurchasing)
+		{
+			ItemPurchasing p = (ItemPurchasing)c;
+			p._itemButtons = Children<UIStateToggleBtn>(c, "_itemButtons", 5);
+			p._itemCounts = Children<SpriteText>(c, "_itemCounts", 5);
+			foreach (UIStateToggleBtn b in p._itemButtons)
+				Wire(b, p, "OnItemButtonClicked");
+		}
+		else if (c is Stage)
+		{
+			// The round's pools, by the indices Jewel and Scoreboard acquire: the jewel, its effect
+			// sprites, the sexy boss's effect with its particles, the coin block's burst; the
+			// score labels.
+			Stage s = (Stage)c;
+			s._flyweights._prefabs = new UnityEngine.Object[12];
+			for (int i = 0; i < 11; ++i)
+				s._flyweights._prefabs[i] = Asset<PackedSprite>("Stage/flyweight_" + i);
+			PackedSprite jewel = (PackedSprite)s._flyweights._prefabs[0];
+			s._flyweights._prefabs[0] = jewel.gameObject.AddComponent<Jewel>();
+			PackedSprite sexyBoss = (PackedSprite)s._flyweights._prefabs[9];
+			sexyBoss.gameObject.AddComponent<Animation>().clip = new AnimationClip();
+			Child<ParticleEmitter>(sexyBoss, "particle");
+			s._flyweights._prefabs[11] = Asset<ParticleSystem>("Stage/flyweight_11").gameObject;
+			s._hyperEffects._prefabs = new UnityEngine.Object[6];
+			s._hyperEffects._prefabs[2] = Asset<SpriteText>("Stage/hypereffect_2").gameObject;
+			s._hyperEffects._prefabs[5] = Asset<SpriteText>("Stage/hypereffect_5").gameObject;
+		}
+		else if (c is Scoreboard)
+			((Scoreboard)c)._combolabel.gameObject.AddComponent<Animation>().clip = new AnimationClip();
 
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 		{
@@ -420,9 +481,7 @@ public static class Start
 			Move(line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 			return null;
 		case "pause":
-			Host.Pause(true);
-			Host.Run(Number(words[1]));
-			Host.Pause(false);
+			Host.Background(Number(words[1]));
 			return null;
 		case "key":
 			if (words[1] != "escape")

@@ -12,10 +12,10 @@ public class Bootstrap : CaramelBehaviour
 	public CaramelController _ccprefab;
 
 	/// <summary>
-	/// MaxValue marks "not paused". A resume with no recorded pause gives a negative span, so it
-	/// never reaches the 600-second title reset.
+	/// The engine's real time at the pause; MaxValue marks "not paused". A resume with no recorded
+	/// pause gives a negative span, so it never reaches the 600-second title reset.
 	/// </summary>
-	private DateTime _pausedTime = DateTime.MaxValue;
+	private float _pausedTime = float.MaxValue;
 
 	private static bool _exist = false;
 
@@ -285,7 +285,7 @@ public class Bootstrap : CaramelBehaviour
 		// Recorded so OnResume can reapply text if the language changed during the pause and
 		// measure the pause length.
 		_previousLanguage = GlobalText.lang;
-		_pausedTime = DateTime.Now;
+		_pausedTime = Time.realtimeSinceStartup;
 		if ((bool)StageControl.instance)
 		{
 			StageControl.instance.Pause();
@@ -315,18 +315,18 @@ public class Bootstrap : CaramelBehaviour
 		}
 		// Paused 10:00:00 and resumed 10:09:59 gives 599 s, which goes to the scoreboard. Resumed
 		// at 10:10:00 gives 600 s, which returns to the title instead.
-		TimeSpan timeSpan = DateTime.Now - _pausedTime;
-		if (timeSpan.TotalSeconds >= 600.0)
+		float elapsed = Time.realtimeSinceStartup - _pausedTime;
+		if (elapsed >= 600f)
 		{
 			Logger.Log("elapsed.TotalSeconds >= 600 >>> GotoTitle");
 			GotoTitle();
 		}
 		else if ((bool)Scoreboard.instance)
 		{
-			Scoreboard.instance.OnResume((int)timeSpan.TotalSeconds);
+			Scoreboard.instance.OnResume((int)elapsed);
 		}
 		// Cleared so a later resume without a pause cannot reuse this time.
-		_pausedTime = DateTime.MaxValue;
+		_pausedTime = float.MaxValue;
 		Application.targetFrameRate = 60;
 	}
 

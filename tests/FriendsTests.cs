@@ -58,7 +58,7 @@ public class FriendsTests
 	{
 		LogInWithRanking();
 		Play.Do("tap " + Row + " SendGift", "wait 1");
-		Assert.Contains("Send a heart", Play.Do("show /YesNoDialog"));
+		Assert.Contains(desc.OnHeartButtonClicked, Play.Do("show /YesNoDialog"));
 		Play.Do("tap /YesNoDialog OnOkay", "wait 1");
 
 		XXP_LINEDASH_GiveHPFirendToS sent = Play.Sent<XXP_LINEDASH_GiveHPFirendToS>()[0];
@@ -79,6 +79,7 @@ public class FriendsTests
 		LogInWithRanking();
 		RankingListItem bob = Ranking(3);
 		Assert.True(bob._wakeupButton.controlIsEnabled && !bob._giftButton);
+		// The rows share one name; Bob's gets its own for the start to find it.
 		bob.gameObject.name = "bob";
 		Play.Do("tap " + Row.Replace("_rankingItem(Clone)", "bob") + " SendWakeUpGift", "wait 1", "tap /YesNoDialog OnOkay", "wait 1");
 
@@ -102,13 +103,12 @@ public class FriendsTests
 		Assert.Null(GameObject.Find("/Lobby/main/WelcomebackRewardPopup"));
 	}
 
-	// Logs in, signs in with LINE (the game asks for it when a list of friends is wanted), takes
-	// the sync dialog back to the title and logs in again, now linked.
+	// Logs in, signs in with LINE (the friends button asks for it), takes the sync dialog back to
+	// the title and logs in again, now linked.
 	static void LogInWithLine()
 	{
-		Play.Boot(Login, "wait 3");
-		LobbyControl.instance.SetState(LobbyState.RequestHeart);
-		Play.Do("wait 1", "tap /YesNoDialog OnOkay", "tap /Lobby OnEnterButtonClicked", "wait 3");
+		Play.Boot(Login, "wait 3", "tap /Lobby OnFriendsButtonClicked", "wait 1", "tap /YesNoDialog OnOkay",
+			"tap /Lobby OnEnterButtonClicked", "wait 3");
 	}
 
 	[Fact]
@@ -170,6 +170,54 @@ public class FriendsTests
 		Assert.Contains(desc.WarningInviteFriend, Play.Do("show /YesNoDialog"));
 	}
 
+	// A round's result with a new record, a level-up and a ranking-up, closed: the new record shows.
+	static void ResultWithReports()
+	{
+		Play.Do("recv XXP_LINEDASH_V5_SinglePlayResultToC {\"score\":500,\"bestScore\":500}",
+			"recv XXP_LINEDASH_SinglePlayNewRecordResultToC {\"bestScore\":500}",
+			"recv XXP_LINEDASH_V4_SinglePlayLvUpResultToC {\"lv\":8}",
+			"recv XXP_LINEDASH_SinglePlayRankingResultToC {\"rank\":1,\"otherUserNo\":5,\"otherUserRank\":2}",
+			"wait 3", "tap /Lobby/main/board/Result OnCloseButtonClicked", "wait 1");
+	}
+
+	[Fact]
+	public void SharingTheNewRecordLevelUpAndRankingUpSendsThemAndTheRepliesClose()
+	{
+		LogInWithLine();
+		ResultWithReports();
+		Assert.NotNull(GameObject.Find("/Lobby/main/NewRecord"));
+		Play.Do("tap /Lobby/main/NewRecord OnShareButtonClicked", "wait 1", "tap /YesNoDialog OnOkay", "wait 1");
+		Assert.Single(Play.Sent<XXP_LINEDASH_ShareTimeLineNewRecordToS>());
+		Play.Do("recv XXP_LINEDASH_ShareTimeLineNewRecordToC {}", "wait 1");
+		Assert.Null(GameObject.Find("/Lobby/main/NewRecord"));
+		Assert.NotNull(GameObject.Find("/Lobby/main/Levelup"));
+
+		Play.Do("tap /Lobby/main/Levelup OnShareButtonClicked", "wait 1", "tap /YesNoDialog OnOkay", "wait 1");
+		Assert.Single(Play.Sent<XXP_LINEDASH_ShareTimeLineLevelUpToS>());
+		Play.Do("recv XXP_LINEDASH_ShareTimeLineLevelUpToC {}", "wait 1");
+		Assert.Null(GameObject.Find("/Lobby/main/Levelup"));
+		Assert.NotNull(GameObject.Find("/Lobby/main/RankingUp"));
+
+		Play.Do("tap /Lobby/main/RankingUp OnShareButtonClicked", "wait 1");
+		Assert.Contains(desc.ShareRankingUp, Play.Do("show /YesNoDialog"));
+		Play.Do("tap /YesNoDialog OnOkay", "wait 1");
+		Assert.Equal(5, Play.Sent<XXP_RENVIMEX_ShareChangedRankingToS>()[0].friendUserNo);
+		Play.Do("recv XXP_RENVIMEX_ShareChangedRankingToC {}", "wait 1");
+		Assert.Null(GameObject.Find("/Lobby/main/RankingUp"));
+	}
+
+	[Fact]
+	public void SharingANewRecordWithoutLineAsksToSignInFirst()
+	{
+		Play.Boot(Login, "wait 3");
+		ResultWithReports();
+		Play.Do("tap /Lobby/main/NewRecord OnShareButtonClicked", "wait 1");
+		Assert.Contains(desc.PlzLineLogin, Play.Do("show /YesNoDialog"));
+		Play.Do("tap /YesNoDialog OnOkay", "wait 1");
+		Assert.True(Caramel.instance.SignedinAs(Caramel.SNS.Line));
+		Assert.Empty(Play.Sent<XXP_LINEDASH_ShareTimeLineNewRecordToS>());
+	}
+
 	[Fact]
 	public void LastWeeksRankingListsFriendsAndOkShowsTheRewardThenReturnsToMain()
 	{
@@ -203,5 +251,11 @@ public class FriendsTests
 		Play.Do("tap /YesNoDialog OnOkay", "wait 1");
 		Assert.Equal(LobbyState.Title, LobbyControl.instance.state);
 		Assert.Equal(LoginState.Not, LobbyControl.instance.loginState);
+
+		// Logged in again, linked: the ranking has no Cony and Brown rows.
+		Play.Do("tap /Lobby OnEnterButtonClicked", "wait 3",
+			"recv XXP_LINEDASH_V6_FriendRankingToC {\"friendRankingList\":[{\"rank\":1,\"userNo\":1,\"nick\":\"Me\"},{\"rank\":2,\"userNo\":5,\"nick\":\"Ann\"}]}", "wait 1");
+		Assert.Equal(LobbyState.Main, LobbyControl.instance.state);
+		Assert.Equal(4, LobbyControl.instance._rankingList.Count);
 	}
 }

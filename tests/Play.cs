@@ -9,7 +9,7 @@ public static class Play
 {
 	public static void Boot(params string[] lines)
 	{
-		Host.dataFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests");
+		Host.dataFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
 		if (System.IO.Directory.Exists(Host.dataFolder))
 			System.IO.Directory.Delete(Host.dataFolder, true);
 		Start.Boot();

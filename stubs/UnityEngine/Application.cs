@@ -48,6 +48,8 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static int frameCount { get; internal set; }
+		// Runs on with the frames and, as on the device, while the app is in the background.
+		public static float realtimeSinceStartup { get; internal set; }
 	}
 
 	public static class Debug

@@ -109,6 +109,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.time = Time.frameCount * frameTime;
 			Time.deltaTime = frameTime;
+			Time.realtimeSinceStartup += frameTime;
 			Input.touchList = Input.nextTouches;
 			Input.nextTouches = new List<Touch>();
 			Input.keysUp = Input.nextKeysUp;
@@ -177,6 +178,7 @@ namespace UnityEngine
 			Input.nextKeysUp.Clear();
 			Time.frameCount = 0;
 			Time.time = 0;
+			Time.realtimeSinceStartup = 0;
 			quitRequested = false;
 			lastTapTime = -1;
 			Random.seed = 0;
@@ -188,6 +190,14 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in Scripts()) {
 				if (m && m.go.activeInHierarchy && Method(m.GetType(), "OnApplicationPause", 1) != null) Call(m, "OnApplicationPause", paused);
 			}
+		}
+
+		// The app goes to the background for that long and comes back: no frame runs meanwhile, only
+		// the real time goes on.
+		public static void Background(float seconds) {
+			Pause(true);
+			Time.realtimeSinceStartup += seconds;
+			Pause(false);
 		}
 
 		// Unity fills serialized fields from the scene; no scene is written here, so each one still
@@ -218,7 +228,8 @@ namespace UnityEngine
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract
 						|| type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))) continue;
-					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || (Object)f.GetValue(owner)) continue;
+					// A field hidden from the inspector holds nothing from the scene.
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsDefined(typeof(HideInInspector), false) || f.IsInitOnly || (Object)f.GetValue(owner)) continue;
 					f.SetValue(owner, Existing(type, f.Name) ?? Blank(owner, type, f.Name, depth));
 				}
 			}
