@@ -11,23 +11,6 @@ public class LobbyTests
 	const string MainUI = "extra XXP_RENVIMEX_V4_MainUIToC {\"myInfo\":{\"lv\":7,\"cash\":15,\"coin\":1234}}";
 	const string Ranking = "recv XXP_LINEDASH_V6_FriendRankingToC {\"friendRankingList\":[{\"rank\":1,\"userNo\":1,\"nick\":\"me\",\"lv\":7}],\"remainInitSec\":1000}";
 
-	// What the game prints (its log, the pages it opens) while the commands run.
-	static string Log(params string[] lines)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			Play.Do(lines);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
-
 	// A new start, frames run until the game is logging in (the sign-in still on its way), then the
 	// commands.
 	static void LoggingIn(params string[] lines)
@@ -56,7 +39,7 @@ public class LobbyTests
 		Assert.True(popup.gameObject.activeInHierarchy);
 		Assert.Equal(1, popup._scrollList.Count);
 		Assert.DoesNotContain("Hello notice", Play.Do("show /Lobby/main"));
-		Assert.Contains("[web] T2 : http://example.com/page", Log("tap /Lobby/main/NoticePopup OnDetailButtonClicked"));
+		Assert.Contains("[web] T2 : http://example.com/page", Play.Log("tap /Lobby/main/NoticePopup OnDetailButtonClicked"));
 		Play.Do("tap /Lobby/main/NoticePopup OnExposeRadioClicked", "tap /Lobby/main/NoticePopup OnCloseButtonClicked");
 		Assert.False(popup.gameObject.activeInHierarchy);
 
@@ -84,7 +67,7 @@ public class LobbyTests
 		Assert.Equal("5000", Play.Text("/Lobby/_coinCount"));
 		Assert.Equal(5, LobbyControl.instance._hearts.count);
 
-		Assert.Contains("[web] EVENT : http://example.com/ev1", Log("tap /Lobby/main/board/EventPopup OnOKButtonClicked", "wait 1"));
+		Assert.Contains("[web] EVENT : http://example.com/ev1", Play.Log("tap /Lobby/main/board/EventPopup OnOKButtonClicked", "wait 1"));
 		Assert.Equal("EV1", Assert.Single(Play.Sent<XXP_LINEDASH_AchivementRewardToS>()).strEventID);
 		Assert.DoesNotContain("Rubies for you", Play.Do("show /Lobby/main/board"));
 	}
@@ -132,7 +115,7 @@ public class LobbyTests
 		Play.Do("slide /Lobby/settings/_musicVolume 0.2", "slide /Lobby/settings/_effectVolume 0.8");
 		Assert.Equal(0.2f, Speaker.instance.MusicVolume);
 		Assert.Equal(0.8f, Speaker.instance.EffectVolume);
-		string pages = Log("tap /Lobby/settings OnHelpButtonClicked", "tap /Lobby/settings OnNoticeButtonClicked",
+		string pages = Play.Log("tap /Lobby/settings OnHelpButtonClicked", "tap /Lobby/settings OnNoticeButtonClicked",
 			"tap /Lobby/settings OnContactUsButtonClicked", "tap /Lobby/settings OnSlotButtonClicked");
 		Assert.Equal(4, pages.Split("[web] ").Length - 1);
 		Assert.Contains("[web] Contact Us : ", pages);
@@ -156,8 +139,9 @@ public class LobbyTests
 	{
 		try
 		{
+			Play.Boot();
 			Logger.WriteLogFile = true;
-			Play.Boot("wait 3");
+			Play.Do("wait 3");
 			for (int level = 2; level >= 0; --level)
 			{
 				Logger.Level = level;
@@ -221,7 +205,7 @@ public class LobbyTests
 
 		LoggingIn("error ClientVersionMismatch http://example.com/store", "wait 1");
 		Assert.Equal("A new version is available.\nPlease update to play the game.", Play.Text("/YesNoDialog/message"));
-		Assert.Contains("OpenURL: http://example.com/store", Log("tap /YesNoDialog OnOkay"));
+		Assert.Contains("OpenURL: http://example.com/store", Play.Log("tap /YesNoDialog OnOkay"));
 
 		LoggingIn("error Remote 77 XLO oops", "wait 1");
 		Assert.Equal("Error Code '2'(4D)", Play.Text("/YesNoDialog/_errCode"));
@@ -236,7 +220,7 @@ public class LobbyTests
 		Assert.Equal(2, Play.Sent<XXP_LINEDASH_V6_FriendRankingToS>().Count);
 		ServerStandIn.WarnVersion("http://example.com/new");
 		Assert.Equal("A new version is available. Update now?", Play.Text("/YesNoDialog/message"));
-		Assert.Contains("OpenURL: http://example.com/new", Log("tap /YesNoDialog OnOkay"));
+		Assert.Contains("OpenURL: http://example.com/new", Play.Log("tap /YesNoDialog OnOkay"));
 		Play.Do("key escape");
 		Assert.Equal("Quit the game?", Play.Text("/YesNoDialog/message"));
 		Play.Do("tap /YesNoDialog OnOkay");

@@ -20,25 +20,10 @@ public class RoundTests
 		Play.Do("tap /Lobby OnPlayButtonClicked", "wait 0.5", NoItems, "wait 0.5", Started, "wait 3");
 	}
 
-	// The first move on the board that lines up three, as the start's command.
-	static string Move()
-	{
-		string[] names = { "up", "left", "right", "down" };	// Jewel.Direction's order
-		for (int y = 0; y < Stage.ROW; ++y)
-			for (int x = 0; x < Stage.COLUMN; ++x)
-				for (int d = 0; d < 4; ++d)
-				{
-					Jewel j = Jewel.board[x, y];
-					if (j && j.landed && j.IsNormalBlock() && j.HitTest((Jewel.Direction)d))
-						return "move " + x + " " + y + " " + names[d];
-				}
-		return null;
-	}
-
 	static void Moves(int count)
 	{
 		for (int i = 0; i < count; ++i)
-			Play.Do(Move(), "wait 0.3");
+			Play.Do(Play.Move(), "wait 0.3");
 	}
 
 	static int AllShots()
