@@ -1,5 +1,6 @@
 // The start of the game outside Unity (the host's part): boots the scene, then hands each line of
-// standard input to the command interpreter and prints its answer, until the input ends.
+// standard input to the command interpreter and prints its answer, until the input ends or the
+// game quits.
 using System;
 
 public static class Program
@@ -8,7 +9,7 @@ public static class Program
 	{
 		Start.Boot();
 		string line;
-		while ((line = Console.ReadLine()) != null)
+		while (!UnityEngine.Host.quitRequested && (line = Console.ReadLine()) != null)
 		{
 			try
 			{

@@ -1,4 +1,5 @@
 using System.IO;
+using System.IO.Compression;
 using Xunit;
 
 // The protocol: a message is written to bytes with its own Save and read back with Load.
@@ -54,5 +55,34 @@ public class ProtocolTests
 		byte[] bytes = Bytes(request);
 		XXP_LINEDASH_V6_FriendRankingToC reply = new XXP_LINEDASH_V6_FriendRankingToC();
 		Assert.Throws<XDR.XDRException>(() => reply.Load(new BinaryReader(new MemoryStream(bytes))));
+	}
+
+	static _COMM_CompressMsg Compressed(int id, XDR.IMessage message)
+	{
+		MemoryStream ms = new MemoryStream();
+		using (ZLibStream zlib = new ZLibStream(ms, CompressionLevel.Optimal, true))
+			zlib.Write(Bytes(message));
+		_COMM_CompressMsg entry = new _COMM_CompressMsg();
+		entry.nMsgId = id;
+		entry.vecData = ms.ToArray();
+		return entry;
+	}
+
+	// A compressed batch from the server expands in place of itself; an entry of an unknown id
+	// sets ProtocolNotFound and drops only that entry.
+	[Fact]
+	public void CompressedBatchExpandsIntoItsMessages()
+	{
+		Play.Boot("wait 3");
+		XXP_LINEDASH_V2_CoinToC coin = new XXP_LINEDASH_V2_CoinToC();
+		coin.coin = 4321;
+		XXP_COMM_CompressMsgListToC batch = new XXP_COMM_CompressMsgListToC();
+		batch.vecMsg.Add(Compressed(12345, coin));
+		batch.vecMsg.Add(Compressed(XXP_LINEDASH_V2_CoinToC.nMsgID, coin));
+		ServerStandIn.Send(batch);
+		Play.Do("wait 0.1");
+
+		Assert.Equal("4321", Play.Text("/Lobby/_coinCount"));
+		Assert.Equal(Caramel.Error.ProtocolNotFound, Caramel.instance.error);
 	}
 }
