@@ -13,9 +13,6 @@ public class GlobalText : SpriteText
 		get { return LPUIManager.language; }
 	}
 
-	// Language of the fonts last loaded here; they are loaded again only when it changes.
-	static SystemLanguage _fontLanguage = SystemLanguage.Unknown;
-
 	static List<GlobalText> _instances = new List<GlobalText>();
 	public static List<GlobalText> instances
 	{
@@ -39,11 +36,7 @@ public class GlobalText : SpriteText
 
 	public void SetLanguage(SystemLanguage language)
 	{
-		if (_fontLanguage != language)
-		{
-			LPUIManager.InitFont(language);
-			_fontLanguage = language;
-		}
+		LPUIManager.InitFont(language);
 		SetFont(LPUIManager._fontAsset, LPUIManager._fontMaterial);
 	}
 }

@@ -16,8 +16,8 @@ public class ItemPurchasing : MonoBehaviour
 		ItemType.IT_COLOR_PANG, ItemType.IT_TIME_PLUS, ItemType.IT_ALL_SHOT, ItemType.IT_HOLIC_MODE, ItemType.IT_SUPER_CHANGE
 	};
 
-	// Key of the game item shop (XXP_LINEDASH_V2_GameItemShopToC) in the lobby's extras.
-	const uint GameItemShopTag = 232343722;
+	// Key of the game item shop in the lobby's extras.
+	const uint GameItemShopTag = XXP_LINEDASH_V2_GameItemShopToC.nMsgID;
 	const string PurchasedItemListKey = "PurchasedItemList";
 
 	public UIStateToggleBtn[] _itemButtons = new UIStateToggleBtn[0];	// state 1 is checked

@@ -19,12 +19,6 @@ public class PortraitLoader : MonoBehaviour
 		instance = this;
 	}
 
-	void OnDestroy()
-	{
-		if (instance == this)
-			instance = null;
-	}
-
 	static string Key(string url, long userNo)
 	{
 		return userNo + " " + url;

@@ -236,7 +236,7 @@ public class RouletteTable : MonoBehaviour
     {
         CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V3_RouletteSpinningToS),
               "userNo", (System.Int64)Caramel.instance.user._number,
-              "chargeType", (System.Byte)XXP_LINEDASH_V3_RouletteSpinningToS.Type.free
+              "chargeType", (System.Byte)RouletteChargeType.RCT_FREE
           ));
     }
 
@@ -244,14 +244,14 @@ public class RouletteTable : MonoBehaviour
     {
         CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V3_RouletteSpinningToS),
               "userNo", (System.Int64)Caramel.instance.user._number,
-              "chargeType", (System.Byte)XXP_LINEDASH_V3_RouletteSpinningToS.Type.coin
+              "chargeType", (System.Byte)RouletteChargeType.RTC_COIN
           ));
     }
     void SendRubyRoulette()
     {
         CaramelBehaviour.LobbyRelay(CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_V3_RouletteSpinningToS),
               "userNo", (System.Int64)Caramel.instance.user._number,
-              "chargeType", (System.Byte)XXP_LINEDASH_V3_RouletteSpinningToS.Type.ruby
+              "chargeType", (System.Byte)RouletteChargeType.RCT_CASH
           ));
     }
 

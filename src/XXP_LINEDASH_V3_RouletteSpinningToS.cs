@@ -8,8 +8,6 @@ public sealed class XXP_LINEDASH_V3_RouletteSpinningToS : XDR.IMessage
 {
 
 	public const int nMsgID = 58364682;
-	// The charge types travel as one byte, with the values of RouletteChargeType.
-	public enum Type : byte { free = 0, ruby = 1, coin = 2 }
 	private bool bSubMessageFlag;
 	public long userNo;
 	public byte chargeType;

@@ -47,17 +47,6 @@ public class Caramel
 		public long _number;
 	}
 
-	// Prints what the library logs through OnLog, up to the controller's _logLevel.
-	public class Logger
-	{
-		public static void Print(int level, string text)
-		{
-			CaramelController controller = Caramel.instance.controller;
-			if (!controller || level <= controller._logLevel)
-				Debug.Log("[Caramel " + level + "] " + text);
-		}
-	}
-
 	public static Caramel _instance;
 
 	public static Caramel instance
@@ -90,7 +79,15 @@ public class Caramel
 	public Handler<Room> OnJoinRoom = DefaultHandler<Room>();
 	public Handler<XDR.IMessage[]> OnRelayLobby = DefaultHandler<XDR.IMessage[]>();
 	public Handler<Flavor> OnFlavor = DefaultHandler<Flavor>();
-	public Handler<int, string> OnLog = Logger.Print;
+	public Handler<int, string> OnLog = Print;
+
+	// Prints what the library logs through OnLog, up to the controller's _logLevel.
+	static void Print(int level, string text)
+	{
+		CaramelController controller = Caramel.instance.controller;
+		if (!controller || level <= controller._logLevel)
+			Debug.Log("[Caramel " + level + "] " + text);
+	}
 
 	static void Nop()
 	{
@@ -228,6 +225,7 @@ public class Caramel
 
 	public Table<uint, Lobby> lobbies = new Table<uint, Lobby>();
 	public Lobby joinedLobby;
+	// The stand-in server offers no room, so no room is ever joined.
 	public Room joinedRoom;
 	public int roomIndex;
 	public int roomCount;
@@ -241,8 +239,10 @@ public class Caramel
 		return linked.Contains(sns);
 	}
 
+	// The server hands over the lobby's extras at join.
 	internal void JoinLobby(Lobby lobby)
 	{
+		lobby._extras = ServerStandIn.Extras();
 		joinedLobby = lobby;
 		KeepFlavor("Disconnected.Lobby", false);
 		KeepFlavor("Loading.Main", false);
@@ -256,8 +256,6 @@ public class Caramel
 		ServerStandIn.Drop();
 		if (_controller)
 			_controller.CancelRestoring();
-		if (joinedRoom != null)
-			joinedRoom._join.Disconnect();
 		joinedLobby = null;
 		KeepFlavor("Logging.In", false);
 		KeepFlavor("Loading.Social", false);

@@ -74,9 +74,7 @@ public class CaramelController : MonoBehaviour
 						fail();
 					return;
 				}
-				Lobby lobby = new Lobby();
-				lobby._extras = ServerStandIn.Extras();
-				caramel.JoinLobby(lobby);
+				caramel.JoinLobby(new Lobby());
 			}
 			if (ok != null)
 				ok();
@@ -156,7 +154,6 @@ public class CaramelController : MonoBehaviour
 				caramel.SetError(Caramel.Error.LobbyMissingJoin, slot.ToString(), "no lobby in slot " + slot);
 				return;
 			}
-			lobby._extras = ServerStandIn.Extras();
 			caramel.JoinLobby(lobby);
 		});
 	}

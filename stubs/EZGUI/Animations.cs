@@ -146,17 +146,15 @@ public class AnimatePosition : EZAnimation
 public class AnimateScale : EZAnimation
 {
 	GameObject m_target;
-	ANIM_MODE m_mode;
-	Vector3 m_dest;
 	Vector3 m_from;
 	Vector3 m_to;
 
+	// Every mode scales to dest (the callers use To).
 	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
 		AnimateScale anim = new AnimateScale();
 		anim.m_target = sub;
-		anim.m_mode = mode;
-		anim.m_dest = dest;
+		anim.m_to = dest;
 		anim.Run(interp, dur, delay, startDel, del);
 		return anim;
 	}
@@ -168,10 +166,8 @@ public class AnimateScale : EZAnimation
 
 	protected override void Begin()
 	{
-		if (m_target == null)
-			return;
-		m_from = m_target.transform.localScale;
-		m_to = m_mode == ANIM_MODE.By ? m_from + m_dest : m_dest;
+		if (m_target != null)
+			m_from = m_target.transform.localScale;
 	}
 
 	protected override void Step(float time)
@@ -225,17 +221,15 @@ public class FadeSprite : EZAnimation
 public class FadeText : EZAnimation
 {
 	SpriteText m_target;
-	ANIM_MODE m_mode;
-	Color m_begin;
 	Color m_from;
 	Color m_to;
 
+	// Every mode fades from begin to dest (the callers use FromTo).
 	public static FadeText Do(SpriteText text, ANIM_MODE mode, Color begin, Color dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
 		FadeText anim = new FadeText();
 		anim.m_target = text;
-		anim.m_mode = mode;
-		anim.m_begin = begin;
+		anim.m_from = begin;
 		anim.m_to = dest;
 		anim.Run(interp, dur, delay, startDel, del);
 		return anim;
@@ -243,8 +237,6 @@ public class FadeText : EZAnimation
 
 	protected override void Begin()
 	{
-		if (m_target != null)
-			m_from = m_mode == ANIM_MODE.FromTo ? m_begin : m_target.color;
 	}
 
 	protected override void Step(float time)

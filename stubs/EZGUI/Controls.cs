@@ -2,8 +2,6 @@
 // UIStateToggleBtn, UIProgressBar, UISlider and the kit's input types. Controls keep their state; there is no
 // touch screen, so the start taps a button through the stand-in entry point Tap() and drags a slider through
 // Drag(float), which call methodToInvoke on scriptWithMethodToInvoke (by reflection) and the value-changed delegate.
-using System;
-using System.Reflection;
 using UnityEngine;
 
 public interface IUIObject
@@ -90,24 +88,11 @@ public abstract class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 			changeDelegate(this);
 		if (scriptWithMethodToInvoke == null || string.IsNullOrEmpty(methodToInvoke))
 			return;
-		for (Type t = scriptWithMethodToInvoke.GetType(); t != null; t = t.BaseType)
-		{
-			MethodInfo m = t.GetMethod(methodToInvoke, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-			if (m != null)
-			{
-				// An exception in the handler is printed, as the engine does, and the game goes on.
-				try
-				{
-					m.Invoke(scriptWithMethodToInvoke, null);
-				}
-				catch (TargetInvocationException e)
-				{
-					Debug.LogError(e.InnerException);
-				}
-				return;
-			}
-		}
-		Debug.LogWarning(name + ": no method " + methodToInvoke + " on " + scriptWithMethodToInvoke.GetType().Name);
+		// Found and called as the engine calls its messages (an exception is printed and the game goes on).
+		if (Host.Method(scriptWithMethodToInvoke.GetType(), methodToInvoke, 0) == null)
+			Debug.LogWarning(name + ": no method " + methodToInvoke + " on " + scriptWithMethodToInvoke.GetType().Name);
+		else
+			Host.Call(scriptWithMethodToInvoke, methodToInvoke);
 	}
 }
 

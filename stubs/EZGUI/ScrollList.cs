@@ -1,7 +1,7 @@
 // Stand-in for the UI kit's scroll list and list item (kit not available here): UIScrollList really holds its
 // items (CreateItem clones the prefab under the list's mover, items keep their Index), lays them out in a column
 // of stand-in rows and keeps its scroll position; UIListItemContainer keeps the child objects it was given.
-// There is no touch input, so input delegates are only kept.
+// There is no touch input, so input delegates are dropped.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,7 +17,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
 	public float extraEndSpacing;
 	public bool isScrolling;
 	public float contentExtents;
-	protected EZInputDelegate inputDelegate;
 	List<UIListItemContainer> m_items = new List<UIListItemContainer>();
 	float m_scrollPos;
 	GameObject m_mover;
@@ -138,7 +137,6 @@ public class UIScrollList : MonoBehaviour, IUIObject
 
 	public void AddInputDelegate(EZInputDelegate del)
 	{
-		inputDelegate += del;
 	}
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the UI kit's UIManager (kit not available here): the one UIManager of the scene keeps its UI
-// cameras and its input lock. Nothing is read from a touch screen; the start checks inputLocked before a tap.
+// cameras and its input lock. Nothing is read from a touch screen.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,7 +7,6 @@ public class EZCameraSettings
 {
 	public Camera camera;
 	public LayerMask mask;
-	public float rayDepth;
 }
 
 public class UIManager : MonoBehaviour
@@ -45,7 +44,6 @@ public class UIManager : MonoBehaviour
 		EZCameraSettings settings = new EZCameraSettings();
 		settings.camera = cam;
 		settings.mask = mask;
-		settings.rayDepth = depth;
 		List<EZCameraSettings> list = new List<EZCameraSettings>(uiCameras);
 		list.Insert(Mathf.Clamp(index, 0, list.Count), settings);
 		uiCameras = list.ToArray();

@@ -96,11 +96,6 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-		public static int GetInt(string key, int defaultValue = 0) {
-			string s = Get(key, "int");
-			return s != null ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
 		public static float GetFloat(string key, float defaultValue = 0) {
 			string s = Get(key, "float");
 			return s != null ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
@@ -183,7 +178,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
@@ -208,13 +202,13 @@ namespace UnityEngine
 		}
 	}
 
-	// Reads the data at once (a file, or a GET from this machine), and is done from the next frame
-	// on, so that the game sees the same order every run. Any other URL fails.
+	// Reads the data at once (a file, or a GET from this machine) for its error, and is done from
+	// the next frame on, so that the game sees the same order every run. Any other URL fails. The
+	// game takes only the texture, and nothing decodes it: it is 0 x 0.
 	public sealed class WWW : IDisposable
 	{
 		static HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
-		byte[] data = new byte[0];
 		string _error;
 		int doneFrame;
 
@@ -225,11 +219,10 @@ namespace UnityEngine
 				if (url.StartsWith("http://127.0.0.1") || url.StartsWith("http://localhost")) {
 					HttpResponseMessage r = http.GetAsync(url).Result;
 					if (!r.IsSuccessStatusCode) _error = (int)r.StatusCode + " " + r.ReasonPhrase;
-					data = r.Content.ReadAsByteArrayAsync().Result;
 				} else if (url.StartsWith("file://")) {
-					data = File.ReadAllBytes(new Uri(url).LocalPath);
+					File.ReadAllBytes(new Uri(url).LocalPath);
 				} else if (!url.Contains("://")) {
-					data = File.ReadAllBytes(url);
+					File.ReadAllBytes(url);
 				} else {
 					_error = "Couldn't resolve host name";
 				}
@@ -242,13 +235,9 @@ namespace UnityEngine
 		public bool isDone { get { return Time.frameCount >= doneFrame; } }
 		public float progress { get { return isDone ? 1 : 0; } }
 		public string error { get { return isDone ? _error : null; } }
-		public byte[] bytes { get { return data; } }
-		public string text { get { return Encoding.UTF8.GetString(data); } }
 		public Texture2D textureNonReadable { get { return new Texture2D(0, 0); } }
 
-		public void Dispose() {
-			data = new byte[0];
-		}
+		public void Dispose() {}
 	}
 
 	public static class Handheld
@@ -286,7 +275,6 @@ namespace UnityEngine
 		}
 
 		public string text { get; private set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 	}
 
 	public class Material : Object
@@ -383,7 +371,6 @@ namespace UnityEngine
 		public float aspect { get; set; }
 		public int cullingMask { get; set; }
 		public float orthographicSize { get; set; }
-		public bool orthographic { get; set; }
 
 		// The enabled camera of an active object named "Main Camera", else the first enabled one.
 		public static Camera main {

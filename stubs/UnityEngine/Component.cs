@@ -139,11 +139,6 @@ namespace UnityEngine
 		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
 
-		public Vector3 localEulerAngles {
-			get { return _localRotation.eulerAngles; }
-			set { _localRotation = Quaternion.Euler(value.x, value.y, value.z); }
-		}
-
 		public Vector3 position {
 			get { return ReferenceEquals(parentT, null) ? _localPosition : parentT.position + _localPosition; }
 			set { _localPosition = ReferenceEquals(parentT, null) ? value : value - parentT.position; }
@@ -163,8 +158,6 @@ namespace UnityEngine
 				position = world;
 			}
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) {
 			return children[index];

@@ -100,10 +100,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Seed(int seed) {
-			Random.seed = seed;
-		}
-
 		// One frame: input, Start, Update, Invoke, coroutines, LateUpdate, then the destroys.
 		public static void Frame() {
 			Time.frameCount++;
@@ -188,7 +184,7 @@ namespace UnityEngine
 		// Calls OnApplicationPause(paused) on every active MonoBehaviour that has it.
 		public static void Pause(bool paused) {
 			foreach (MonoBehaviour m in Scripts()) {
-				if (m && m.go.activeInHierarchy && Method(m.GetType(), "OnApplicationPause", 1) != null) Call(m, "OnApplicationPause", paused);
+				if (m && m.go.activeInHierarchy) Call(m, "OnApplicationPause", paused);
 			}
 		}
 

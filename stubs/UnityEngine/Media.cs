@@ -11,10 +11,7 @@ namespace UnityEngine
 
 	public sealed class AnimationClip : Object
 	{
-		float _length = 0.5f;
-
-		// Settable so that the start can give a clip its length.
-		public float length { get { return _length; } set { _length = value; } }
+		public float length { get { return 0.5f; } }
 	}
 
 	public sealed class AnimationState : TrackedReference
@@ -125,9 +122,7 @@ namespace UnityEngine
 
 	public sealed class AudioClip : Object
 	{
-		float _length = 0.5f;
-
-		public float length { get { return _length; } set { _length = value; } }
+		public float length { get { return 0.5f; } }
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -192,20 +187,12 @@ namespace UnityEngine
 	{
 		bool playing;
 		float start;
-		float _duration = 0.5f;
 
-		// Settable so that the start can give a system its duration.
-		public float duration { get { return _duration; } set { _duration = value; } }
+		// Kept, not used: every system plays for 0.5 s.
 		public float playbackSpeed { get; set; }
-		public bool playOnAwake { get; set; }
-
-		public ParticleSystem() {
-			playbackSpeed = 1;
-			playOnAwake = true;
-		}
 
 		public bool isPlaying {
-			get { return playing && Time.time < start + _duration; }
+			get { return playing && Time.time < start + 0.5f; }
 		}
 
 		public void Play() {
@@ -219,8 +206,9 @@ namespace UnityEngine
 
 		public void Clear() {}
 
+		// Plays on awake, as a system of the scene does.
 		internal override void Enabled() {
-			if (playOnAwake) Play();
+			Play();
 		}
 
 		internal override void Cloned() {

@@ -9,9 +9,9 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Spanish = 34, Thai = 36, Unknown = 42 }
+	public enum SystemLanguage { English = 10, Japanese = 22, Korean = 23, Unknown = 42 }
 
 	public struct Vector2
 	{
@@ -69,26 +69,13 @@ namespace UnityEngine
 			return a + (b - a) * Mathf.Clamp01(t);
 		}
 
-		public static float Distance(Vector3 a, Vector3 b) {
-			return (a - b).magnitude;
-		}
-
 		public override string ToString() {
 			return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
 		}
 	}
 
-	public struct Vector4
-	{
-		public float x, y, z, w;
-
-		public Vector4(float x, float y, float z, float w) {
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
-	}
+	// Only named by a using alias of the game.
+	public struct Vector4 {}
 
 	public struct Quaternion
 	{
@@ -122,22 +109,6 @@ namespace UnityEngine
 		public static Quaternion Euler(Vector3 euler) {
 			return Euler(euler.x, euler.y, euler.z);
 		}
-
-		public Vector3 eulerAngles {
-			get {
-				double sx = Math.Max(-1, Math.Min(1, 2 * (w * x - y * z)));
-				double ex = Math.Asin(sx);
-				double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-				double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-				return new Vector3(Angle(ex), Angle(ey), Angle(ez));
-			}
-			set { this = Euler(value.x, value.y, value.z); }
-		}
-
-		static float Angle(double radians) {
-			float a = (float)(radians * Mathf.Rad2Deg) % 360;
-			return a < 0 ? a + 360 : a;
-		}
 	}
 
 	public struct Color
@@ -151,16 +122,7 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) : this(r, g, b, 1) {}
-
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-
-		public static Color Lerp(Color a, Color b, float t) {
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
 
 		public override string ToString() {
 			return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
@@ -182,8 +144,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		int mask;
-
-		public int value { get { return mask; } set { mask = value; } }
 
 		public static implicit operator int(LayerMask mask) { return mask.mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.mask = intVal; return m; }
@@ -208,7 +168,6 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180;
-		public const float Rad2Deg = 180 / PI;
 
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Abs(float f) { return Math.Abs(f); }
@@ -225,18 +184,11 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static int _seed;
 		static System.Random rng = new System.Random(0);
 
 		public static int seed {
-			get { return _seed; }
-			set {
-				_seed = value;
-				rng = new System.Random(value);
-			}
+			set { rng = new System.Random(value); }
 		}
-
-		public static float value { get { return (float)rng.NextDouble(); } }
 
 		public static float Range(float min, float max) {
 			return min + (float)rng.NextDouble() * (max - min);

@@ -39,11 +39,17 @@ namespace XDR.Translator
 			stream.Write(bytes);
 		}
 
-		static byte[] LoadBytes(BinaryReader stream, int count)
+		static byte[] Read(BinaryReader stream, int count)
 		{
 			byte[] bytes = stream.ReadBytes(count);
 			if (bytes.Length != count)
 				throw new XDRException("Serializer - unexpected end of stream");
+			return bytes;
+		}
+
+		static byte[] LoadBytes(BinaryReader stream, int count)
+		{
+			byte[] bytes = Read(stream, count);
 			if (BitConverter.IsLittleEndian)
 				Array.Reverse(bytes);
 			return bytes;
@@ -97,10 +103,7 @@ namespace XDR.Translator
 
 		public static string LoadString(BinaryReader stream, string encoding)
 		{
-			int length = LoadInt(stream);
-			byte[] bytes = stream.ReadBytes(Math.Max(length, 0));
-			if (bytes.Length != Math.Max(length, 0))
-				throw new XDRException("Serializer.LoadString() - unexpected end of stream");
+			byte[] bytes = Read(stream, Math.Max(LoadInt(stream), 0));
 			return Encoding.GetEncoding(encoding).GetString(bytes);
 		}
 

@@ -4,7 +4,6 @@
 // "oncompletetarget" (default: the tweened object). Stop cancels the object's tweens.
 using System;
 using System.Collections;
-using System.Reflection;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -95,35 +94,12 @@ public class iTween : MonoBehaviour
 		GameObject target = m_args["oncompletetarget"] as GameObject;
 		if (target == null)
 			target = gameObject;
-		bool withParam = m_args.ContainsKey("oncompleteparams");
+		object[] args = m_args.ContainsKey("oncompleteparams") ? new object[] { m_args["oncompleteparams"] } : new object[0];
+		// Called on each script that has it, as the engine calls its messages.
 		foreach (MonoBehaviour script in target.GetComponentsInChildren<MonoBehaviour>(true))
 		{
-			if (script.gameObject != target)
-				continue;
-			MethodInfo m = FindMethod(script.GetType(), method, withParam ? 1 : 0);
-			if (m == null)
-				continue;
-			try
-			{
-				m.Invoke(script, withParam ? new object[] { m_args["oncompleteparams"] } : null);
-			}
-			catch (TargetInvocationException e)
-			{
-				Debug.LogError(e.InnerException);
-			}
+			if (script.gameObject == target)
+				Host.Call(script, method, args);
 		}
-	}
-
-	static MethodInfo FindMethod(Type type, string name, int paramCount)
-	{
-		for (; type != null; type = type.BaseType)
-		{
-			foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (m.Name == name && m.GetParameters().Length == paramCount)
-					return m;
-			}
-		}
-		return null;
 	}
 }
