@@ -376,10 +376,6 @@ public class FairysPopup : MonoBehaviour
     public void RequestBuyLimitedFairy(int fairyindex)
     {
         Log.Invoke("RequestBuyLimitedFairy fairyindex = " + fairyindex);
-        // Converts a limited fairy id into its group index, with FAIRY_GROUP_CNT fairies to a
-        // group.
-        int buyFairyIndex = (int)(fairyindex - Fairys.LIMITEDFAIRY_ID) / FAIRY_GROUP_CNT;
-
         // The request starts only after the purchase popup confirms. The same retry loop as for
         // upgrades then sends it again every 3 s until a reply clears message.
         _purchasePopup.ShowPopup(_limitedFairyPrice, _limitedBeanBonus, (System.Action)delegate {
