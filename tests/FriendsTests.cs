@@ -21,6 +21,14 @@ public class FriendsTests
 			"wait 1");
 	}
 
+	// A friend's photo: a file the portrait loader reads.
+	static string Photo()
+	{
+		string photo = Path.Combine(Path.GetTempPath(), "friends-photo.png");
+		File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
+		return photo;
+	}
+
 	static RankingListItem Ranking(int index)
 	{
 		return LobbyControl.instance._rankingList.GetItem(index) as RankingListItem;
@@ -29,8 +37,7 @@ public class FriendsTests
 	[Fact]
 	public void FriendRankingFillsTheListAndCountsDownToTheReset()
 	{
-		string photo = Path.Combine(Path.GetTempPath(), "friends-photo.png");
-		File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
+		string photo = Photo();
 		LogInWithRanking(photo, "http://nowhere.invalid/bob.png");
 
 		Assert.Single(Play.Sent<XXP_LINEDASH_V6_FriendRankingToS>());
@@ -51,6 +58,11 @@ public class FriendsTests
 
 		Play.Do("wait 60");
 		Assert.Equal("1h 0m left", Play.Text("/Lobby/_resetGuide"));
+
+		// A second ranking clears the rows: the loaded photo (a texture with no name) is destroyed.
+		Texture annsPhoto = Ranking(1)._profile.renderer.material.mainTexture;
+		Play.Do("recv XXP_LINEDASH_V6_FriendRankingToC {\"friendRankingList\":[{\"rank\":1,\"userNo\":1,\"nick\":\"Me\"}]}", "wait 1");
+		Assert.False(annsPhoto);
 	}
 
 	[Fact]
@@ -114,6 +126,7 @@ public class FriendsTests
 	[Fact]
 	public void RequestingHeartsSignsInWithLineThenListsFriendsAndRemovesTheAskedOne()
 	{
+		string photo = Photo();
 		// No hearts left: starting a round opens the refill popup, whose request button asks a
 		// player not linked to LINE to sign in first.
 		Play.Boot(Login.Replace("\"hp\":3", "\"hp\":0"), "wait 3", "tap /Lobby OnPlayButtonClicked", "wait 1",
@@ -126,17 +139,20 @@ public class FriendsTests
 		Assert.Equal(LobbyState.RequestHeart, LobbyControl.instance.state);
 		Assert.Equal(3, Play.Sent<XXP_LINEDASH_V5_FriendListToS>()[0].reqType);
 
-		Play.Do("recv XXP_LINEDASH_V5_FriendListToC {\"reqType\":3,\"friendList\":[{\"userNo\":5,\"nick\":\"Ann\"},{\"userNo\":6,\"nick\":\"Bob\"}]}", "wait 1");
+		Play.Do("recv XXP_LINEDASH_V5_FriendListToC {\"reqType\":3,\"friendList\":[{\"userNo\":5,\"nick\":\"Ann\",\"photoURL\":\"" + photo + "\"},{\"userNo\":6,\"nick\":\"Bob\"}]}", "wait 1");
 		UIScrollList list = LobbyControl.instance._requestList._list;
 		Assert.Equal(2, list.Count);
 		Assert.Equal("Bob", ((FriendListItem)list.GetItem(1))._nickname.Text);
 
+		Texture annsPhoto = ((FriendListItem)list.GetItem(0))._profile.renderer.material.mainTexture;
+		Assert.NotNull(annsPhoto);
 		Play.Do("tap /Lobby/requestheart/_list/Mover/_requestItem(Clone) OnRequestHeartClicked", "wait 1", "tap /YesNoDialog OnOkay", "wait 1");
 		XXP_LINEDASH_ReqHPFriendToS sent = Play.Sent<XXP_LINEDASH_ReqHPFriendToS>()[0];
 		Assert.Equal(5, sent.friendUserNo);
 		Play.Do("recv XXP_LINEDASH_ReqHPFriendToC {\"friendIndex\":0}", "wait 1");
 		Assert.Equal(1, list.Count);
 		Assert.Equal("Bob", ((FriendListItem)list.GetItem(0))._nickname.Text);
+		Assert.False(annsPhoto);
 
 		Play.Do("recv XXP_LINEDASH_ReqHPFriendToC {\"errCode\":196610}", "wait 1");
 		Assert.Contains(desc.WarningRequestHeart, Play.Do("show /YesNoDialog"));

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public class Object
 	{
 		internal bool destroyed;
-		string _name;
+		string _name = "";
 
 		public virtual string name {
 			get { return _name; }
