@@ -354,6 +354,15 @@ public class Result : CaramelBehaviour
 			}
 			int mask = 1 << LayerMask.NameToLayer("Result");
 			CaramelBehaviour.SetMask(LobbyControl.instance.cullingMask, mask);
+			// The event popups that came while the result showed wait under the main board.
+			foreach (EventPopup popup in LobbyControl.instance._mainBoard.GetComponentsInChildren<EventPopup>(true))
+			{
+				if (popup.bShowResult)
+				{
+					popup.bShowResult = false;
+					popup.gameObject.SetActive(true);
+				}
+			}
 			if (LobbyControl.instance.state != LobbyState.Main)
 			{
 				LobbyControl.instance.SetState(LobbyState.Main);

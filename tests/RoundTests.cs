@@ -100,6 +100,9 @@ public class RoundTests
 		Assert.Equal("300", Play.Text("/Lobby/main/board/Result/_beanScore"));
 		Assert.Equal("0combo", Play.Text("/Lobby/main/board/Result/_maxCombo"));
 		Assert.Equal("41,397", Play.Text("/Lobby/main/board/Result/_totalScore"));
+		// An event that comes while the result shows waits until its reports are closed.
+		Play.Do("recv XXP_LINEDASH_AchivementInfoListToC {\"achivementList\":[{\"strEventID\":\"EV1\",\"strUrl\":\"http://example.com/ev1\",\"strMsgEN\":\"Hearts for you\"}]}", "wait 1");
+		Assert.DoesNotContain("Hearts for you", Play.Do("show"));
 
 		Play.Do("tap /Lobby/main/board/Result OnCloseButtonClicked");
 		Assert.Equal("39,140", Play.Text("/Lobby/main/NewRecord/_score"));
@@ -111,6 +114,9 @@ public class RoundTests
 		Assert.Equal(LobbyState.Main, LobbyControl.instance.state);
 		Assert.Null(GameObject.Find("/Lobby/main/RankingUp"));
 		Assert.False(LobbyControl.instance._result.gameObject.activeSelf);
+		Assert.Contains("/Lobby/main/board/EventPopup/_message_0: Hearts for you", Play.Do("show"));
+		Play.Do("tap /Lobby/main/board/EventPopup OnOKButtonClicked", "wait 1");
+		Assert.Equal("EV1", Assert.Single(Play.Sent<XXP_LINEDASH_AchivementRewardToS>()).strEventID);
 	}
 
 	[Fact]
