@@ -82,6 +82,7 @@ public static class Start
 		Add<RankingUp>("/popups/RankingUp");
 		Add<Levelup>("/popups/Levelup");
 		Add<UnlockNotice>("/popups/UnlockNotice");
+		Add<GachaInfoPopup>("/popups/GachaInfoPopup");
 		Transform popups = Make("/popups").transform;
 		foreach (Component c in popups.GetComponentsInChildren<Component>(true))
 		{

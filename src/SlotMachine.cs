@@ -126,7 +126,12 @@ public class SlotMachine : CaramelBehaviour
 
 	void OnInfoButtonClicked()
 	{
-
+		Transform info = LobbyControl.instance._popups.Find("GachaInfoPopup");
+		if (info) {
+			info.parent = transform;
+			info.gameObject.SetActive(true);
+			Speaker.instance.Play(SoundTags.PopupOpen);
+		}
 	}
 
 	void OnDisable()

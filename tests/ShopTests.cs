@@ -122,6 +122,11 @@ public class ShopTests
 		Assert.Equal(desc.NeedMoreCoin, Play.Text("/YesNoDialog/message"));
 		Play.Do("recv XXP_LINEDASH_V2_GachaToC {\"errCode\":131078}");
 		Assert.Equal(desc.FullOfInventoryInLuckyBox, Play.Text("/YesNoDialog/message"));
+
+		Play.Do("tap /Lobby/_slotmachine OnInfoButtonClicked");
+		Assert.True(GameObject.Find("/Lobby/_slotmachine/GachaInfoPopup").activeInHierarchy);
+		Play.Do("tap /Lobby/_slotmachine/GachaInfoPopup OnCloseButtonClicked");
+		Assert.Null(GameObject.Find("/Lobby/_slotmachine/GachaInfoPopup"));
 	}
 
 	const string Profile = "recv XXP_LINEDASH_V6_MyProfileToC {\"nick\":\"Mina\",\"bestScore\":123456,\"photoURL\":\"\","
