@@ -20,6 +20,8 @@ public static class Start
 	static List<GameObject> roots;
 	static List<GameObject> prefabs;
 	static GameObject[] fairies, limitedFairies;
+	// The device's language as the lang command leaves it for the next pause.
+	static SystemLanguage language;
 
 	/// <summary>
 	/// Makes the scene and registers what the code loads; the frame loop then runs from
@@ -30,6 +32,7 @@ public static class Start
 	{
 		Host.Reset();
 		ServerStandIn.Reset();
+		language = Host.language;
 		made = new Dictionary<string, GameObject>();
 		roots = new List<GameObject>();
 		prefabs = new List<GameObject>();
@@ -299,6 +302,7 @@ public static class Start
 			s._gmAnim = Children<PackedSprite>(c, "_gmAnim", (int)StageControl.CharacterAnimType.MAX);
 			s._loveAnim = Children<PackedSprite>(c, "_loveAnim", (int)StageControl.CharacterAnimType.MAX);
 			s._timerGauge.filledLayers = Children<PackedSprite>(s._timerGauge, "filledLayers", 2);
+			Wire(s._pauseButton, s, "Pause");
 		}
 		else if (c is BossWifeMode)
 		{
@@ -452,7 +456,13 @@ public static class Start
 	/// move &lt;col&gt; &lt;row&gt; &lt;up|down|left|right&gt; - the player's move on the round's board, as a touch;
 	/// pause &lt;seconds&gt; - the app goes to the background for that long, then comes back;
 	/// key escape - the device's back key;
-	/// slide &lt;path&gt; &lt;value&gt; - the slider at the path dragged to the value (0..1).
+	/// slide &lt;path&gt; &lt;value&gt; - the slider at the path dragged to the value (0..1);
+	/// lang &lt;SystemLanguage&gt; - the device's language: before the first frame the start-up one,
+	///   else the one it changes to during the next pause;
+	/// warn &lt;url&gt; - the sign-in warns of a new version at that page;
+	/// nolobby on|off - the server offers no lobby, or offers it again;
+	/// board - the round's board, a row a line, each cell's kind.
+	/// A name in a path may take the index of its same-named siblings, as show prints it: name[1].
 	/// </summary>
 	public static string Command(string line)
 	{
@@ -482,7 +492,7 @@ public static class Start
 			Move(line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 			return null;
 		case "pause":
-			Host.Background(Number(words[1]));
+			Host.Background(Number(words[1]), language);
 			return null;
 		case "key":
 			if (words[1] != "escape")
@@ -494,6 +504,19 @@ public static class Start
 			string[] slide = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			Find(slide[1]).GetComponent<UISlider>().Drag(Number(slide[2]));
 			return null;
+		case "lang":
+			language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), words[1]);
+			if (Time.frameCount == 0)
+				Host.language = language;
+			return null;
+		case "warn":
+			ServerStandIn.WarnVersion(words[1]);
+			return null;
+		case "nolobby":
+			ServerStandIn.offerNoLobby = words[1] == "on";
+			return null;
+		case "board":
+			return Board();
 		}
 		throw new ArgumentException("unknown command: " + line);
 	}
@@ -503,12 +526,43 @@ public static class Start
 		return float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
+	// The active object at the path, each name taking the index among its active same-named
+	// siblings that it carries ("FairyGroup[1]"), the first without one.
 	static GameObject Find(string path)
 	{
-		GameObject go = GameObject.Find(path);
-		if (!go)
-			throw new ArgumentException("no active object at " + path);
-		return go;
+		Transform t = null;
+		foreach (string part in path.Trim('/').Split('/'))
+		{
+			string name = part;
+			int index = 0;
+			int open = part.LastIndexOf('[');
+			if (part.EndsWith("]") && open > 0 && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out index))
+				name = part.Substring(0, open);
+			List<Transform> named = Named(t, name);
+			if (index >= named.Count)
+				throw new ArgumentException("no active object at " + path);
+			t = named[index];
+		}
+		return t.gameObject;
+	}
+
+	// The active children of parent (the active roots without one) that bear the name, in order.
+	static List<Transform> Named(Transform parent, string name)
+	{
+		List<Transform> named = new List<Transform>();
+		if (parent)
+		{
+			foreach (Transform child in parent)
+				if (child.name == name && child.gameObject.activeInHierarchy)
+					named.Add(child);
+		}
+		else
+		{
+			foreach (GameObject root in Roots())
+				if (root.name == name)
+					named.Add(root.transform);
+		}
+		return named;
 	}
 
 	// The button at the path; with a method, a button of the scene wired to that method of the
@@ -573,17 +627,20 @@ public static class Start
 			ServerStandIn.RaiseError(error, string.Join(" ", words, 2, words.Length - 2));
 	}
 
-	// The path and text of each visible SpriteText under the path (the whole scene without one),
-	// in hierarchy order; a text is visible when its object is active and it is not hidden.
+	// The path and text of each visible text under the path (the whole scene without one), the
+	// kit's SpriteText and the native plug-in's DynamicText, in hierarchy order; a text is visible
+	// when its object is active and it is not hidden.
 	static string Show(string path)
 	{
 		StringBuilder text = new StringBuilder();
 		foreach (GameObject root in path == null ? Roots() : new List<GameObject> { Find(path) })
 		{
-			foreach (SpriteText t in root.GetComponentsInChildren<SpriteText>(false))
+			foreach (Component c in root.GetComponentsInChildren<Component>(false))
 			{
-				if (!t.IsHidden() && !string.IsNullOrEmpty(t.Text))
-					text.Append(Path(t.transform)).Append(": ").Append(t.Text).Append('\n');
+				SpriteText t = c as SpriteText;
+				DynamicText d = c as DynamicText;
+				if (t ? !t.IsHidden() && !string.IsNullOrEmpty(t.Text) : d && !d.IsHidden() && !string.IsNullOrEmpty(d.Text))
+					text.Append(Path(c.transform)).Append(": ").Append(t ? t.Text : d.Text).Append('\n');
 			}
 		}
 		return text.ToString().TrimEnd('\n');
@@ -597,9 +654,30 @@ public static class Start
 		return all.FindAll(go => go && !go.transform.parent && go.activeInHierarchy);
 	}
 
+	// The path of the object, a name shared by active siblings with its index among them.
 	static string Path(Transform t)
 	{
-		return t.parent ? Path(t.parent) + "/" + t.name : "/" + t.name;
+		List<Transform> named = Named(t.parent, t.name);
+		string name = named.Count > 1 ? t.name + "[" + named.IndexOf(t) + "]" : t.name;
+		return t.parent ? Path(t.parent) + "/" + name : "/" + name;
+	}
+
+	// The round's board, a row a line from the top, each cell's kind in its column (as move takes
+	// them), "." where no jewel has landed.
+	static string Board()
+	{
+		StringBuilder text = new StringBuilder();
+		for (int y = 0; y < Stage.ROW; ++y)
+		{
+			string row = y + ":";
+			for (int x = 0; x < Stage.COLUMN; ++x)
+			{
+				Jewel j = Jewel.board[x, y];
+				row += " " + (j && j.landed ? j.category.ToString() : ".").PadRight(14);
+			}
+			text.Append(row.TrimEnd()).Append('\n');
+		}
+		return text.ToString().TrimEnd('\n');
 	}
 
 	// move <col> <row> <dir>: a touch begins on the jewel at (col, row), moves onto its neighbour in

@@ -61,7 +61,7 @@ public class LobbyTests
 			"wait 1");
 
 		Assert.Equal(
-			"/Lobby/main/board/EventPopup/_message_0: Rubies for you\n/Lobby/main/board/EventPopup/_message_0: Coins for you\n/Lobby/main/board/EventPopup/_message_0: Hearts for you",
+			"/Lobby/main/board/EventPopup[0]/_message_0: Rubies for you\n/Lobby/main/board/EventPopup[1]/_message_0: Coins for you\n/Lobby/main/board/EventPopup[2]/_message_0: Hearts for you",
 			Play.Do("show /Lobby/main/board").TrimEnd());
 		Assert.Equal("20", Play.Text("/Lobby/_rubyCount"));
 		Assert.Equal("5000", Play.Text("/Lobby/_coinCount"));
@@ -84,9 +84,9 @@ public class LobbyTests
 		Assert.Equal(LobbyState.Mission, LobbyControl.instance.state);
 		Assert.Equal(
 			"/Lobby/mission/MissionEventPopup/_period: 03/01 - 04/15\n"
-			+ "/Lobby/mission/MissionEventPopup/_list/Mover/_listItem(Clone)/_missionLablel: Play 10\n"
-			+ "/Lobby/mission/MissionEventPopup/_list/Mover/_listItem(Clone)/_missionState: 3/5\n"
-			+ "/Lobby/mission/MissionEventPopup/_list/Mover/_listItem(Clone)/_missionLablel: Score 1M",
+			+ "/Lobby/mission/MissionEventPopup/_list/Mover/_listItem(Clone)[0]/_missionLablel: Play 10\n"
+			+ "/Lobby/mission/MissionEventPopup/_list/Mover/_listItem(Clone)[1]/_missionState: 3/5\n"
+			+ "/Lobby/mission/MissionEventPopup/_list/Mover/_listItem(Clone)[1]/_missionLablel: Score 1M",
 			Play.Do("show /Lobby/mission").TrimEnd());
 
 		Play.Do("tap /Lobby/mission/MissionEventPopup/_btnRuby", "recv XXP_LINEDASH_V2_StickerMissionRewardToC {\"rewardCash\":5,\"cash\":20}", "wait 1");
@@ -171,29 +171,18 @@ public class LobbyTests
 	[Fact]
 	public void JapaneseDeviceGetsJapaneseTextsAndOthersEnglishOnResume()
 	{
-		Host.language = SystemLanguage.Japanese;
-		try
-		{
-			Play.Boot(MainUI, "wait 3", "tap /Lobby OnSettingButtonClicked", "wait 1");
-			Assert.Equal(2, Play.Sent<XXP_LINEDASH_ClientLanguageToS>()[0].langType);
-			Assert.Equal("使用中のバージョン 1.0.0", Play.Text("/Lobby/settings/_clientVersion"));
-			List<GlobalSprite> sprites = GlobalSprite.instances.FindAll(s => s);
-			Assert.NotEmpty(sprites);
-			Assert.All(sprites, s => Assert.Equal(0, s.CurAnimIndex));
+		Play.Boot("lang Japanese", MainUI, "wait 3", "tap /Lobby OnSettingButtonClicked", "wait 1");
+		Assert.Equal(2, Play.Sent<XXP_LINEDASH_ClientLanguageToS>()[0].langType);
+		Assert.Equal("使用中のバージョン 1.0.0", Play.Text("/Lobby/settings/_clientVersion"));
+		List<GlobalSprite> sprites = GlobalSprite.instances.FindAll(s => s);
+		Assert.NotEmpty(sprites);
+		Assert.All(sprites, s => Assert.Equal(0, s.CurAnimIndex));
 
-			// The device's language changes while the game is in the background.
-			Host.Pause(true);
-			Host.language = SystemLanguage.Korean;
-			Host.Pause(false);
-			Play.Do("tap /Lobby OnCloseSettingButtonClicked", "tap /Lobby OnSettingButtonClicked", "wait 1");
-			Assert.Equal("Version 1.0.0", Play.Text("/Lobby/settings/_clientVersion"));
-			Assert.All(sprites, s => Assert.Equal(1, s.CurAnimIndex));
-			Assert.Same(Resources.Load("Font/rubrik-hd", typeof(TextAsset)), LPUIManager._fontAsset);
-		}
-		finally
-		{
-			Host.language = SystemLanguage.English;
-		}
+		// The device's language changes while the game is in the background.
+		Play.Do("lang Korean", "pause 1", "tap /Lobby OnCloseSettingButtonClicked", "tap /Lobby OnSettingButtonClicked", "wait 1");
+		Assert.Equal("Version 1.0.0", Play.Text("/Lobby/settings/_clientVersion"));
+		Assert.All(sprites, s => Assert.Equal(1, s.CurAnimIndex));
+		Assert.Same(Resources.Load("Font/rubrik-hd", typeof(TextAsset)), LPUIManager._fontAsset);
 	}
 
 	[Fact]
@@ -218,7 +207,7 @@ public class LobbyTests
 		Play.Boot(MainUI, "wait 3", "error ForcedDisconnection", "wait 1");
 		Assert.NotNull(Caramel.instance.joinedLobby);
 		Assert.Equal(2, Play.Sent<XXP_LINEDASH_V6_FriendRankingToS>().Count);
-		ServerStandIn.WarnVersion("http://example.com/new");
+		Play.Do("warn http://example.com/new");
 		Assert.Equal("A new version is available. Update now?", Play.Text("/YesNoDialog/message"));
 		Assert.Contains("OpenURL: http://example.com/new", Play.Log("tap /YesNoDialog OnOkay"));
 		Play.Do("key escape");
@@ -229,8 +218,7 @@ public class LobbyTests
 		// When joining again fails, the retry question's "no" drops what waits to be sent and goes
 		// back to the title.
 		Play.Boot(MainUI, "wait 3");
-		ServerStandIn.offerNoLobby = true;
-		Play.Do("error ForcedDisconnection", "wait 1", "tap /Lobby OnSettingButtonClicked", "tap /Lobby/settings OnHelpButtonClicked", "wait 1");
+		Play.Do("nolobby on", "error ForcedDisconnection", "wait 1", "tap /Lobby OnSettingButtonClicked", "tap /Lobby/settings OnHelpButtonClicked", "wait 1");
 		Assert.Equal("Lost the connection\nto the game server.\nConnect again?", Play.Text("/YesNoDialog/message"));
 		Assert.NotEmpty(Scoreboard.instance.pendingPackets);
 		Play.Do("tap /YesNoDialog OnDeny");

@@ -24,9 +24,7 @@ public class StartTests
 	[Fact]
 	public void NoLobbyOfferedShowsTheDialogAndTheTitle()
 	{
-		Play.Boot();
-		ServerStandIn.offerNoLobby = true;
-		Play.Do("wait 3");
+		Play.Boot("nolobby on", "wait 3");
 
 		Assert.Equal(LobbyState.Title, LobbyControl.instance.state);
 		Assert.Contains("unable to find lobbies", Play.Do("show /YesNoDialog"));

@@ -180,9 +180,11 @@ public class CaramelController : MonoBehaviour
 		ServerStandIn.Receive("XRoomRelay", messages);
 	}
 
-	// The stand-in billing keeps no undelivered purchases, so there is nothing to deliver.
+	// The stand-in billing keeps no undelivered purchases, so there is nothing to deliver; the
+	// request is printed as the others are.
 	public void XShopDeliver()
 	{
+		Debug.Log("[server] XShopDeliver");
 		caramel.ClearError();
 	}
 

@@ -5,6 +5,7 @@
 // library API.
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
 using UnityEngine;
 using XDR;
 
@@ -94,11 +95,17 @@ public static class ServerStandIn
 		return copy;
 	}
 
-	// Serializes what the game sends with the messages' own Save, prints it and keeps it.
+	static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
+
+	// Serializes what the game sends with the messages' own Save, prints it (each message's fields
+	// in full, as the JSON that the start's recv takes) and keeps it.
 	internal static void Receive(string request, IMessage[] messages)
 	{
 		byte[] bytes = CaramelBehaviour.SaveMessages(messages);
-		Debug.Log("[server] " + request + " (" + bytes.Length + " bytes) " + CaramelBehaviour.LogMessages(messages));
+		string text = "";
+		for (int i = 0; i < messages.Length; ++i)
+			text += i + " : " + messages[i].GetType().Name + " " + JsonSerializer.Serialize(messages[i], messages[i].GetType(), json) + " ";
+		Debug.Log("[server] " + request + " (" + bytes.Length + " bytes) " + text.TrimEnd());
 		requests.AddRange(messages);
 	}
 

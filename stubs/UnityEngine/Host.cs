@@ -176,6 +176,7 @@ namespace UnityEngine
 			Time.time = 0;
 			Time.realtimeSinceStartup = 0;
 			quitRequested = false;
+			language = SystemLanguage.English;
 			lastTapTime = -1;
 			Random.seed = 0;
 			PlayerPrefs.Forget();
@@ -189,9 +190,10 @@ namespace UnityEngine
 		}
 
 		// The app goes to the background for that long and comes back: no frame runs meanwhile, only
-		// the real time goes on.
-		public static void Background(float seconds) {
+		// the real time goes on, and the device's language may be changed to another.
+		public static void Background(float seconds, SystemLanguage language) {
 			Pause(true);
+			Host.language = language;
 			Time.realtimeSinceStartup += seconds;
 			Pause(false);
 		}
