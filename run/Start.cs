@@ -119,8 +119,9 @@ public static class Start
 		limitedFairies = Assets("Fairys/limited_", 4);
 
 		// The fonts of LPUIManager.InitFont (the Japanese font's material has the path of its text
-		// asset, and the stand-in keeps one asset a path).
+		// asset).
 		Resources.Register("Font/FOT-SeuratProN-B", new TextAsset(""));
+		Resources.Register("Font/FOT-SeuratProN-B", new Material((Shader)null));
 		Resources.Register("Font/rubrik-hd", new TextAsset(""));
 		Resources.Register("Font/rubrik", new Material((Shader)null));
 

@@ -174,6 +174,7 @@ public class LobbyTests
 		Play.Boot("lang Japanese", MainUI, "wait 3", "tap /Lobby OnSettingButtonClicked", "wait 1");
 		Assert.Equal(2, Play.Sent<XXP_LINEDASH_ClientLanguageToS>()[0].langType);
 		Assert.Equal("使用中のバージョン 1.0.0", Play.Text("/Lobby/settings/_clientVersion"));
+		Assert.NotNull(LPUIManager._fontMaterial);
 		List<GlobalSprite> sprites = GlobalSprite.instances.FindAll(s => s);
 		Assert.NotEmpty(sprites);
 		Assert.All(sprites, s => Assert.Equal(0, s.CurAnimIndex));

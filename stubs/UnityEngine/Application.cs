@@ -146,13 +146,15 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static Dictionary<string, Object> assets = new Dictionary<string, Object>();
+		static Dictionary<string, List<Object>> assets = new Dictionary<string, List<Object>>();
 
-		// Hook for the start: what Load answers for the path. A GameObject registered here becomes
-		// a prefab: out of the hierarchy (not found, not updated), cloned by Instantiate. Register
-		// it before adding its components so that they do not wake.
+		// Hook for the start: what Load answers for the path (one path may hold assets of several
+		// types, as in the engine). A GameObject registered here becomes a prefab: out of the
+		// hierarchy (not found, not updated), cloned by Instantiate. Register it before adding its
+		// components so that they do not wake.
 		public static void Register(string path, Object asset) {
-			assets[path] = asset;
+			if (!assets.ContainsKey(path)) assets[path] = new List<Object>();
+			assets[path].Add(asset);
 			GameObject go = asset is Component ? ((Component)asset).gameObject : asset as GameObject;
 			if (go) GameObject.ChangeActive(go, delegate { go.asset = true; });
 		}
@@ -162,13 +164,12 @@ namespace UnityEngine
 		}
 
 		public static Object Load(string path) {
-			Object o;
-			return assets.TryGetValue(path, out o) && o ? o : null;
+			return Load(path, typeof(Object));
 		}
 
 		public static Object Load(string path, Type systemTypeInstance) {
-			Object o = Load(path);
-			return systemTypeInstance.IsInstanceOfType(o) ? o : null;
+			List<Object> list;
+			return assets.TryGetValue(path, out list) ? list.Find(a => a && systemTypeInstance.IsInstanceOfType(a)) : null;
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() {
