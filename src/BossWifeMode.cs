@@ -147,7 +147,7 @@ public class BossWifeMode : MonoBehaviour
 		BOSSWIFE_HP = msg.mrsBossHP;
 		BOSSWIFE_ATTACK_GAUGE = msg.mrsBossAttackPeriod;
 		BOSSWIFE_ATTACK_CNT = msg.mrsBossAttackBlocks;
-		// Fever goal comes from the server, but SetGauge still tests a literal 10 for triggering
+		// Fever goal comes from the server, and SetGauge tests it for triggering
 		// fever.
 		BOSS_FEVER = msg.bossBombGoalBlocks;
 		SEXYBOSS_ATTACK = msg.charmingBossAttackBlocks;
@@ -351,7 +351,7 @@ public class BossWifeMode : MonoBehaviour
 			// Nine plain clears play the combo sounds 1..9; the tenth reaches BOSS_FEVER's default
 			// and switches the scoreboard to special fever, which routes later clears to the else
 			// branch.
-			if (bossFeverCnt == 10)
+			if (bossFeverCnt == BOSS_FEVER)
 			{
 				if (_boss.CurAnimIndex == 0)
 				{
@@ -370,9 +370,9 @@ public class BossWifeMode : MonoBehaviour
 
 	public void ResetFeverState(bool bInit)
 	{
-		// Clears the fever count only after it reached 10, or on a forced reset, and returns the
+		// Clears the fever count only after it reached BOSS_FEVER, or on a forced reset, and returns the
 		// boss from the fever animation 4 to idle.
-		if (bossFeverCnt == 10 || bInit)
+		if (bossFeverCnt == BOSS_FEVER || bInit)
 		{
 			if (_boss.CurAnimIndex == 4)
 			{

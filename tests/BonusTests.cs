@@ -21,11 +21,11 @@ public class BonusTests
 	}
 
 	// The server's start of a bonus stage with those items: the boss's wife has wifeHP hearts, the
-	// boss boss HP, each attack (every 10 s) fills 200 of it.
-	static string BonusStarted(string items, int bossHP, int wifeHP)
+	// boss boss HP, each attack (every 10 s) fills 200 of it; feverGoal clears bring special fever.
+	static string BonusStarted(string items, int bossHP, int wifeHP, int feverGoal = 10)
 	{
 		return "recv XXP_RENVIMEX_V4_SinglePlayBonusStageStartToC {\"hp\":3,\"remainSec\":100,\"cash\":15,\"buyGameItemCodeList\":[" + items + "],"
-			+ "\"lvGameInfoData\":{\"nBlockType\":5,\"nComboLimitState\":2},\"bonusStageLvGameInfoData\":{\"bossHP\":" + bossHP + ",\"bossBombGoalBlocks\":10,"
+			+ "\"lvGameInfoData\":{\"nBlockType\":5,\"nComboLimitState\":2},\"bonusStageLvGameInfoData\":{\"bossHP\":" + bossHP + ",\"bossBombGoalBlocks\":" + feverGoal + ","
 			+ "\"mrsBossHP\":" + wifeHP + ",\"mrsBossAttackBlocks\":200,\"mrsBossAttackPeriod\":10,\"charmingBossAttackBlocks\":400}}";
 	}
 
@@ -91,7 +91,7 @@ public class BonusTests
 		XXP_RENVIMEX_V4_SinglePlayBonusStageStartToS start = Assert.Single(Play.Sent<XXP_RENVIMEX_V4_SinglePlayBonusStageStartToS>());
 		Assert.Equal(new long[] { (long)ItemType.IT_SUPRISE_GIFT }, start.buyGameItemCodeList);
 
-		Play.Do(BonusStarted("8", 700, 9), "wait 4");
+		Play.Do(BonusStarted("8", 700, 9, 2), "wait 4");
 		BossWifeMode mode = StageControl.instance._bossWifeMode;
 		Assert.Equal(Stage.GameMode.BossWife, Stage.instance.gameMode);
 		Assert.True(mode.gameObject.activeInHierarchy);
@@ -105,6 +105,9 @@ public class BonusTests
 		Play.Do(Play.Move(), "wait 0.5");
 		// A move clears three or more of her nine hearts.
 		Assert.True(mode._gaugeBossWife.Value <= 6f / 9f);
+		// The server's fever goal of two clears brings special fever on the second.
+		Play.Do(Play.Move(), "wait 0.5");
+		Assert.True(Scoreboard.instance.fever.IsSpecialFever());
 		for (int i = 0; i < 5 && mode._gaugeBossWife.Value > 0; ++i)
 			Play.Do(Play.Move(), "wait 0.5");
 		Play.Do("wait 1");
