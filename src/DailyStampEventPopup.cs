@@ -131,6 +131,8 @@ public class DailyStampEventPopup : MonoBehaviour
 			else if(reward.bRewarded)
 			{
 				int rewardOrder = 0;
+				// Past days show at most the coin and one item.
+				rewardCnt = ((reward.rewardCoin>0)?1:0) + ((reward.rewardItems.Count>0)?1:0);
 
 				_stampStateBack[stampIndex].PlayAnim(2);
 				_stampState[stampIndex].Hide(true);
@@ -147,10 +149,13 @@ public class DailyStampEventPopup : MonoBehaviour
 				{
 					_rewardCoin[stampIndex].Hide(true);
 				}
-				// Past days only show their first item; this also needs at least one entry in
-				// rewardItems.
-				Debug.Log("reward.rewardItems[0] = " + reward.rewardItems[0]);
-				int itemIndex = GetRushItemIndex((ItemType)reward.rewardItems[0]);
+				// Past days only show their first item, if they have one.
+				int itemIndex = -1;
+				if(reward.rewardItems.Count > 0)
+				{
+					Debug.Log("reward.rewardItems[0] = " + reward.rewardItems[0]);
+					itemIndex = GetRushItemIndex((ItemType)reward.rewardItems[0]);
+				}
 
 				if(itemIndex != -1)
 				{
