@@ -79,6 +79,7 @@ public class Hearts : CaramelBehaviour {
 
 	public void OnDisable()
 	{
+		_latch = false;
 		foreach(PackedSprite sprite in _sprites){
 			if(!sprite)
 				continue;
