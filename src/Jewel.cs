@@ -1395,7 +1395,8 @@ public class Jewel : MonoBehaviour
 	}
 
 	public void Unload() {
-		tickables.Remove(index);
+		int k = tickables.IndexOfValue(this);
+		if(k >= 0) tickables.RemoveAt(k);
 		_board[_x, _y] = null;
 		_x = _y = short.MinValue;
 		_landed = false;
@@ -1510,7 +1511,8 @@ public class Jewel : MonoBehaviour
 	#region Motion Sensation
 
 	public void Move(int x, int y) {
-		tickables.Remove(index);
+		int k = tickables.IndexOfValue(this);
+		if(k >= 0) tickables.RemoveAt(k);
 		_board[_x, _y] = null;
 		_board[_x = x, _y = y] = this;
 		FreeFall ();
