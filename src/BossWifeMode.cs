@@ -272,7 +272,7 @@ public class BossWifeMode : MonoBehaviour
 		{
 			Vector3 startForStraight = start;
 			startForStraight.x += i * 50;
-			GameObject go = (GameObject)GameObject.Instantiate(_bosswifeHeart) as GameObject;
+			GameObject go = (GameObject)GameObject.Instantiate(_bosswifeHeart);
 			go.transform.parent = gameObject.transform;
 			EZAnimation.CompletionDelegate heartEvent = null;
 			// Each completion closes over its own go, so every heart instance destroys itself.
@@ -280,7 +280,7 @@ public class BossWifeMode : MonoBehaviour
 			{
 				heartEvent = (s) => 
 				{
-					GameObject effGo = (GameObject)GameObject.Instantiate(_bossWifeLove) as GameObject;
+					GameObject effGo = (GameObject)GameObject.Instantiate(_bossWifeLove);
 					effGo.transform.parent = gameObject.transform;
 					effGo.transform.localPosition = new Vector3(548, 115f, -20f);
 					effGo.GetComponent<ParticleEmitter>().Emit();

@@ -378,7 +378,7 @@ public class FairysPopup : MonoBehaviour
         Log.Invoke("RequestBuyLimitedFairy fairyindex = " + fairyindex);
         // The request starts only after the purchase popup confirms. The same retry loop as for
         // upgrades then sends it again every 3 s until a reply clears message.
-        _purchasePopup.ShowPopup(_limitedFairyPrice, _limitedBeanBonus, (System.Action)delegate {
+        _purchasePopup.ShowPopup(_limitedFairyPrice, _limitedBeanBonus, delegate {
             message = delegate {
                 SendBuyLimitedFairy(fairyindex);
             };
@@ -456,7 +456,7 @@ public class FairysPopup : MonoBehaviour
     {
         _beanBonusEff.SetActive(true);
         _beanBonusEff.animation.Play();
-        StartCoroutine(Stage.TrackPlaying(_beanBonusEff.animation, (System.Action)delegate {
+        StartCoroutine(Stage.TrackPlaying(_beanBonusEff.animation, delegate {
             _beanBonusEff.animation.Stop();
             _beanBonusEff.SetActive(false);
         }));

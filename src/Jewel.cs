@@ -640,7 +640,7 @@ public class Jewel : MonoBehaviour
 				}
 				else if(_j.IsClearDirectionBlock())
 				{
-					if((int)Stage.instance.gameMode == (int)Stage.GameMode.Classic) 
+					if(Stage.instance.gameMode == Stage.GameMode.Classic) 
 						{
 							idx = 7;
 							Speaker.instance.Play (SoundTags.ScaleUpClearBlock);
@@ -1389,8 +1389,8 @@ public class Jewel : MonoBehaviour
 
 	public void Dispatch() {
 		if(!gameObject.activeSelf) gameObject.SetActive(true);
-		((AutoSpriteBase)_sprite).PlayAnim((int)category);
-		if((int)category < 5) ((SpriteBase)_sprite).PauseAnim();
+		_sprite.PlayAnim((int)category);
+		if((int)category < 5) _sprite.PauseAnim();
 		_sequence.Clear ();
 	}
 
@@ -1553,7 +1553,7 @@ public class Jewel : MonoBehaviour
 		var b = board;
 		for(int i = 0, len0 = b.GetLength(0); i < len0; ++i)
 			for(int j = 0, len1 = b.GetLength(1); j < len1; ++j) {
-			l = (Jewel)b[i, j];
+			l = b[i, j];
 			if(l) l.hintShow = false;
 		}
 	}
@@ -1576,7 +1576,7 @@ public class Jewel : MonoBehaviour
 	#endregion
 
 	public void Normalize() {
-		((AutoSpriteBase)_sprite).PlayAnim ((int)category);
+		_sprite.PlayAnim ((int)category);
 	}
 	
 	public void PullTimePlus() {

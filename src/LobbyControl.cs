@@ -445,7 +445,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
 	    Logger.Log.Invoke("OnJoinLobby");
         XDR.IMessage msg = null;
-		if(lobby._extras.TryGetValue((uint)(int)LobbyMessageTag.MainUIToC, out msg))
+		if(lobby._extras.TryGetValue((uint)LobbyMessageTag.MainUIToC, out msg))
         {
             this.OnMainUI(msg as XXP_RENVIMEX_V4_MainUIToC);
         }
@@ -462,13 +462,13 @@ public class LobbyControl : CaramelBehaviour, Scene
 
             this.SetState(LobbyState.Main);
 
-            if(lobby._extras.TryGetValue((uint)(int)LobbyMessageTag.NoticeListToC, out msg))
+            if(lobby._extras.TryGetValue((uint)LobbyMessageTag.NoticeListToC, out msg))
             {
                 var noticeToC = msg as XXP_LINEDASH_V3_NoticeListToC;
                 if(noticeToC != null)
                 {
                     _noticePopup.Show(noticeToC);
-                    lobby._extras.Remove((uint)(int)LobbyMessageTag.NoticeListToC);
+                    lobby._extras.Remove((uint)LobbyMessageTag.NoticeListToC);
                 }
             }
             else
@@ -476,9 +476,9 @@ public class LobbyControl : CaramelBehaviour, Scene
                 Logger.Log.Invoke("unable to find XXP_LINEDASH_V3_NoticeListToC");
             }
 
-            if(lobby._extras.TryGetValue((uint)(int)LobbyMessageTag.EventPopupToC, out msg))
+            if(lobby._extras.TryGetValue((uint)LobbyMessageTag.EventPopupToC, out msg))
             {
-                lobby._extras.Remove((uint)(int)LobbyMessageTag.EventPopupToC);
+                lobby._extras.Remove((uint)LobbyMessageTag.EventPopupToC);
                 this.OnEventPopup(msg as XXP_LINEDASH_AchivementInfoListToC);
             }
             else
@@ -487,21 +487,21 @@ public class LobbyControl : CaramelBehaviour, Scene
             }
         }
 
-        if ( lobby._extras.TryGetValue( (uint)(int)LobbyMessageTag.LuckyBagEventOpenToC, out msg ))
+        if ( lobby._extras.TryGetValue( (uint)LobbyMessageTag.LuckyBagEventOpenToC, out msg ))
         {
             XXP_LINEDASH_LuckyBagEventOpenToC luckybag = msg as XXP_LINEDASH_LuckyBagEventOpenToC;
 
             Logger.Log.Invoke( "XXP_LINEDASH_LuckyBagEventOpenToC  luckybag.bOpen = "+luckybag.bOpen );
             _luckybagEvent.eventOn = luckybag.bOpen;
-            lobby._extras.Remove( (uint)(int)LobbyMessageTag.LuckyBagEventOpenToC );
+            lobby._extras.Remove( (uint)LobbyMessageTag.LuckyBagEventOpenToC );
         }
 
 		_ongoingEvent = false;
-		if(lobby._extras.TryGetValue((uint)(int)LobbyMessageTag.StickerMissionOpenToC, out msg))
+		if(lobby._extras.TryGetValue((uint)LobbyMessageTag.StickerMissionOpenToC, out msg))
 		{
 			Logger.Log.Invoke("XXP_LINEDASH_V2_OpenStickerMissionToC");
 			_ongoingEvent = true;
-			lobby._extras.Remove((uint)(int)LobbyMessageTag.StickerMissionOpenToC);
+			lobby._extras.Remove((uint)LobbyMessageTag.StickerMissionOpenToC);
 		}
         
 		if(pendingRanking != null)
@@ -1623,7 +1623,7 @@ public class LobbyControl : CaramelBehaviour, Scene
             return;
         }
         
-        _hearts.SetHearts(msg.hp, (int)-1);
+        _hearts.SetHearts(msg.hp, -1);
         
         if( _luckybagEvent.eventOn )
         {

@@ -582,9 +582,9 @@ public class RouletteTable : MonoBehaviour
         Speaker.instance.Play(SoundTags.RouletteSpin);
         Speaker.instance.StopLoop(SoundTags.RouletteSelly);
         if (_bRubyRoulette)
-            _resultvalue = (float)_info.payBettingNumbers[index];
+            _resultvalue = _info.payBettingNumbers[index];
         else
-            _resultvalue = (float)_info.freeBettingNumbers[index];
+            _resultvalue = _info.freeBettingNumbers[index];
         _curRouletteCnt++;
 
         SetTopInfo();

@@ -825,7 +825,7 @@ public class StageControl : CaramelBehaviour, Scene
         Stage.instance.Level = msg.lv;
         Stage.instance._maxCategory = lvData.nBlockType;
         Stage.instance.prevent_hardlevel_move = lvData.nRemoveBlockCnt;
-        instance.duration = ( int)lvData.nPlayLimitTime;
+        instance.duration = lvData.nPlayLimitTime;
         instance.fairyID = msg.fairyId;
 
         Scoreboard.instance.scoreBest = (int)msg.bestScore;

@@ -69,7 +69,7 @@ public sealed class XXP_LINEDASH_InviteFriendToC:IMessage
             // The identifier is written directly with BinaryWriter after conversion to big-endian,
             // not through Serializer. On a little-endian device the four bytes are reversed before
             // they are written.
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveInt(stream, errCode);
         Serializer.SaveUInt(stream, friendIndex);
@@ -156,7 +156,7 @@ public sealed class XXP_LINEDASH_ShareTimeLineLevelUpToS:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveLong(stream, userNo);
         // fromDevice and region are written in this order. Swapping them here without also
@@ -231,7 +231,7 @@ public sealed class XXP_LINEDASH_ShareTimeLineLevelUpToC:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveInt(stream, errCode);
     }
@@ -308,7 +308,7 @@ public sealed class XXP_LINEDASH_ShareTimeLineNewRecordToS:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveLong(stream, userNo);
         Serializer.SaveString(stream, fromDevice, "utf-8");
@@ -381,7 +381,7 @@ public sealed class XXP_LINEDASH_ShareTimeLineNewRecordToC:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveInt(stream, errCode);
     }
@@ -458,7 +458,7 @@ public sealed class _LINEDASH_USER_ITEM:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveLong(stream, itemCode);
         Serializer.SaveByte(stream, itemType);
@@ -543,11 +543,11 @@ public sealed class XXP_LINEDASH_UserItemListToC:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         // The count is written before the entries so Load knows how many pairs to read. Dictionary
         // enumeration order is not defined, so the entry order on the wire may vary between runs.
-        stream.Write(IPAddress.HostToNetworkOrder((Int32)listItemList.Count));
+        stream.Write(IPAddress.HostToNetworkOrder(listItemList.Count));
         foreach(KeyValuePair<Int64, _LINEDASH_USER_ITEM> pair in listItemList)
         {
             Serializer.SaveLong(stream, pair.Key);
@@ -639,7 +639,7 @@ public sealed class XXP_LINEDASH_HPItemInfo:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveLong(stream, itemCode);
         Serializer.SaveUShort(stream, count);
@@ -718,11 +718,11 @@ public sealed class XXP_LINEDASH_HPShopToC:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         // Unlike the dictionary message, a List keeps insertion order, so items arrive in the
         // order they were added.
-        stream.Write(IPAddress.HostToNetworkOrder((Int32)saleHPItemList.Count));
+        stream.Write(IPAddress.HostToNetworkOrder(saleHPItemList.Count));
         foreach(IMessage valSaleHPItemList in saleHPItemList)
         {
             Serializer.SaveMessage(stream, valSaleHPItemList);
@@ -805,7 +805,7 @@ public sealed class XXP_LINEDASH_BuyHPItemInShopToS:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveLong(stream, userNo);
         Serializer.SaveLong(stream, itemCode);
@@ -884,7 +884,7 @@ public sealed class XXP_LINEDASH_BuyHPItemInShopToC:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveInt(stream, errCode);
         Serializer.SaveUShort(stream, hp);
@@ -973,7 +973,7 @@ public sealed class XXP_LINEDASH_CashItemInfo:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveLong(stream, itemCode);
         // The string goes second, between itemCode and count. Load must read it at the same
@@ -1059,11 +1059,11 @@ public sealed class XXP_LINEDASH_CashShopToC:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         // The count is taken from the list at write time. Changing the list between GetLength and
         // Save makes the two disagree.
-        stream.Write(IPAddress.HostToNetworkOrder((Int32)saleCashItemList.Count));
+        stream.Write(IPAddress.HostToNetworkOrder(saleCashItemList.Count));
         foreach(IMessage valSaleCashItemList in saleCashItemList)
         {
             Serializer.SaveMessage(stream, valSaleCashItemList);
@@ -1145,7 +1145,7 @@ public sealed class XXP_LINEDASH_BuyCashItemInShopToS:IMessage
     {
         if(!bSubMessageFlag)
         {
-            stream.Write(IPAddress.HostToNetworkOrder((Int32)nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
         Serializer.SaveLong(stream, userNo);
         Serializer.SaveLong(stream, itemCode);

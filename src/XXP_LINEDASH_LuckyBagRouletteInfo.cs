@@ -50,7 +50,7 @@ public sealed class XXP_LINEDASH_LuckyBagRouletteInfo : IMessage
     {
         if (!bSubMessageFlag)
         {
-            stream.Write((Int32)IPAddress.HostToNetworkOrder(nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
 
         // Wire order is type then amount; Load reads in the same order.

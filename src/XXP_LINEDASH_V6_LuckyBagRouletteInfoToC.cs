@@ -56,13 +56,13 @@ public sealed class XXP_LINEDASH_V6_LuckyBagRouletteInfoToC : IMessage
     {
         if (!bSubMessageFlag)
         {
-            stream.Write((Int32)IPAddress.HostToNetworkOrder(nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
 
         XDR.Translator.Serializer.SaveByte(stream, luckyBagType);
         // The count precedes the entries so Load knows how many to read; an empty list writes just
         // a zero count.
-        stream.Write((Int32)IPAddress.HostToNetworkOrder(luckyBagRouletteInfo.Count));
+        stream.Write(IPAddress.HostToNetworkOrder(luckyBagRouletteInfo.Count));
 
         foreach (IMessage msg in luckyBagRouletteInfo)
         {

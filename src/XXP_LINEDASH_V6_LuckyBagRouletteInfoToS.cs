@@ -49,7 +49,7 @@ public sealed class XXP_LINEDASH_V6_LuckyBagRouletteInfoToS : IMessage
     {
         if (!bSubMessageFlag)
         {
-            stream.Write((Int32)IPAddress.HostToNetworkOrder(nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
 
         XDR.Translator.Serializer.SaveLong(stream, userNo);

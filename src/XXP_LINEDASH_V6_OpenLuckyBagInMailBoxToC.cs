@@ -68,7 +68,7 @@ public sealed class XXP_LINEDASH_V6_OpenLuckyBagInMailBoxToC : IMessage
     {
         if (!bSubMessageFlag)
         {
-            stream.Write((Int32)IPAddress.HostToNetworkOrder(nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
 
         XDR.Translator.Serializer.SaveInt(stream, errCode);

@@ -59,7 +59,7 @@ public sealed class XXP_LINEDASH_V6_OpenLuckyBagInMailBoxToS : IMessage
         {
             // The ID is written big-endian ahead of the fields; Load checks it and throws on a
             // mismatch.
-            stream.Write((Int32)IPAddress.HostToNetworkOrder(nMsgID));
+            stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
         }
 
         // Field order is the wire format and must match the server: userNo, mailIndex, mailID,
