@@ -22,7 +22,7 @@ public class AnimationButton : UIButton
 
 	public override void Highlight(int newState, int prevState)
 	{
-		if (newState == 2)
+		if (newState == (int)CONTROL_STATE.ACTIVE)
 		{
 			AnimationClip clip = base.gameObject.animation.GetClip("button_press");
 			if (clip)
@@ -30,13 +30,13 @@ public class AnimationButton : UIButton
 				base.gameObject.animation.Play("button_press");
 			}
 		}
-		else if (newState == 0)
+		else if (newState == (int)CONTROL_STATE.NORMAL)
 		{
-			if (prevState == 2)
+			if (prevState == (int)CONTROL_STATE.ACTIVE)
 			{
 				if (base.gameObject.animation.IsPlaying("button_press"))
 				{
-					// Leaving state 2 while the press clip still runs hands the normal clip to the
+					// Leaving the active state while the press clip still runs hands the normal clip to the
 					// callback given to Stage.TrackPlaying instead of playing it at once.
 					base.StartCoroutine(Stage.TrackPlaying(base.gameObject.animation, delegate
 					{
@@ -65,7 +65,7 @@ public class AnimationButton : UIButton
 				}
 			}
 		}
-		else if (newState == 3 && _disableStageStopAnimation)
+		else if (newState == (int)CONTROL_STATE.DISABLED && _disableStageStopAnimation)
 		{
 			base.gameObject.animation.Stop();
 		}

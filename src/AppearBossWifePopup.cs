@@ -12,7 +12,7 @@ public class AppearBossWifePopup : MonoBehaviour
 	{
 		Logger.Log("AppearBossWifePopup ShowPopup");
 		
-		gameObject.transform.parent = LobbyControl.instance._states[1].transform;
+		gameObject.transform.parent = LobbyControl.instance._states[(int)LobbyState.Main].transform;
 		gameObject.transform.localPosition = new Vector3(320, -430, -80);
 		gameObject.SetActive(true);
 		

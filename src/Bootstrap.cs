@@ -387,7 +387,7 @@ public class Bootstrap : CaramelBehaviour
 			}, null);
 			LobbyControl.instance.SetState(LobbyState.Title);
 		}
-		else if (caramel.errorDomain == Caramel.Domain.Server && caramel.intError == 268435470)
+		else if (caramel.errorDomain == Caramel.Domain.Server && caramel.intError == XDoraError.ServicePause)
 		{
 			Action no = delegate
 			{

@@ -471,7 +471,7 @@ public class CaramelBehaviour : MonoBehaviour {
 
             // The compressed batch expands in place. Each inner entry is inflated and decoded, and
             // the batch message itself is never returned.
-            if (message.GetID() != 36998522 /* XXP_COMM_CompressMsgListToC */) {
+            if (message.GetID() != XXP_COMM_CompressMsgListToC.nMsgID) {
                 messages.Add(message);
                 continue;
             }

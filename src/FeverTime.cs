@@ -171,7 +171,7 @@ public class FeverTime : MonoBehaviour {
 
 			// Relies on NORMAL and SPECIAL being above NONE in the enum. Entering either one
 			// restarts the streak timer, stamps the fever start time and starts the fever timer.
-			if (value > 0)
+			if (value > FEVER_STATE.NONE)
 			{
 				StopCoroutine("_ChainWatchdog");
 				StartCoroutine("_ChainWatchdog");

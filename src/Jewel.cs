@@ -41,7 +41,7 @@ public class Jewel : MonoBehaviour
 	#region Internal Implements
 
 	public const int W = 90, H = 90;
-	static Jewel[,] _board = new Jewel[7, Stage.ROW];
+	static Jewel[,] _board = new Jewel[Stage.COLUMN, Stage.ROW];
 	static Stage _stage = null;
 	static Flyweights _flyweights = null, _hyperEffects = null;
 	static Simulator _simulator = new Simulator ();
@@ -67,7 +67,7 @@ public class Jewel : MonoBehaviour
 		set
 		{
 			int cate = (int)value;
-			if(cate >= 18) cate = Random.Range (0, _stage._maxCategory);
+			if(cate >= (int)Category.Max) cate = Random.Range (0, _stage._maxCategory);
 			_category = (Category)cate;
 		}
 	}
@@ -1219,7 +1219,7 @@ public class Jewel : MonoBehaviour
 
 	public Jewel right {
 		get {
-			return (_x > -1 && _x < 6) ? _board[_x + 1, _y] : null;
+			return (_x > -1 && _x < Stage.COLUMN - 1) ? _board[_x + 1, _y] : null;
 		}
 	}
 
@@ -1390,7 +1390,7 @@ public class Jewel : MonoBehaviour
 	public void Dispatch() {
 		if(!gameObject.activeSelf) gameObject.SetActive(true);
 		_sprite.PlayAnim((int)category);
-		if((int)category < 5) _sprite.PauseAnim();
+		if(category < Category.RowClear) _sprite.PauseAnim();
 		_sequence.Clear ();
 	}
 
@@ -1476,7 +1476,7 @@ public class Jewel : MonoBehaviour
 	}
 
 	public void GlobalHandle(Trigger t) {
-		for(int i = 0; i < 7; ++i)
+		for(int i = 0; i < Stage.COLUMN; ++i)
 			for(int j = 0; j < Stage.ROW; ++j) {
 			Jewel jewel = board[i, j];
 			if(jewel) jewel.PropagateHandle(t);

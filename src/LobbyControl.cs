@@ -130,7 +130,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
 		_loginButton.gameObject.SetActive(this.loginState == LoginState.Not);
 
-        _splash.transform.localPosition = new Vector3(320, -480, ((int)this.loginState == 0 ? -10 : -100));
+        _splash.transform.localPosition = new Vector3(320, -480, (this.loginState == LoginState.Not ? -10 : -100));
 
         switch(s)
 		{
@@ -277,7 +277,7 @@ public class LobbyControl : CaramelBehaviour, Scene
                 return;
             CaramelBehaviour.controller.XLobbyJoin(
                 slot,
-                CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_ClientLanguageToS), "userNo", (long)CaramelBehaviour.caramel.user._number, "langType", (SByte)(GlobalText.lang == SystemLanguage.Japanese ? 2 : 1)),
+                CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_ClientLanguageToS), "userNo", (long)CaramelBehaviour.caramel.user._number, "langType", (SByte)(GlobalText.lang == SystemLanguage.Japanese ? LangType.CL_JAPANESE : LangType.CL_ENGLISH)),
                 CaramelBehaviour.MakeMessage(typeof(XXP_LINEDASH_CashShopIDToS), "cashShopID", (byte)2)
             );
         }
@@ -894,7 +894,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         UnityEngine.Object obj = Resources.Load("Prefabs/WelcomebackRewardPopup");
         GameObject popObj =  Instantiate(obj) as GameObject;
         popObj.name = "WelcomebackRewardPopup";
-        popObj.transform.parent = _states[1].transform;
+        popObj.transform.parent = _states[(int)LobbyState.Main].transform;
         popObj.transform.localPosition = new Vector3(320,-480,-100);
 
         WelcombackRewardPopup popup = popObj.GetComponent<WelcombackRewardPopup>();
@@ -997,7 +997,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 		{
 			if(_rankingList.gameObject.activeSelf)
 			{
-                _loveModeBack.transform.parent = _states[1].transform;
+                _loveModeBack.transform.parent = _states[(int)LobbyState.Main].transform;
                 _loveModeBack.transform.localPosition = new Vector3(320,-480,8);
 				_loveModeBack.SetActive(true);
                 _specialAni.PlayAnim((LPUIManager.language == SystemLanguage.Japanese ? 0 : 1));
@@ -1156,7 +1156,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         if(itemPurchasing._loveMode.gameObject.activeSelf)
             itemPurchasing.OnCloseLoveModepopup();
 
-		_rareItemPopup.transform.parent = _states[1].transform;
+		_rareItemPopup.transform.parent = _states[(int)LobbyState.Main].transform;
 		_rareItemPopup.transform.localPosition = new Vector3(320,-430,-80);
 		_rareItemPopup.SetItem(msg.rareItemInfo);
 	}
@@ -1246,7 +1246,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         UnityEngine.Object creature_obj = Resources.Load("Prefabs/LastWeekRanking");
         GameObject lastRankingListObj = Instantiate(creature_obj) as GameObject;
         lastRankingListObj.name = "LastWeekRanking";
-        lastRankingListObj.transform.parent = _states[11].transform;
+        lastRankingListObj.transform.parent = _states[(int)LobbyState.LastRanking].transform;
         lastRankingListObj.transform.localPosition = new Vector3(0, -30, -10);
         
         LastWeekRankingList lastRankingList = lastRankingListObj.GetComponent("LastWeekRankingList") as LastWeekRankingList;
@@ -2208,7 +2208,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         Logger.Log.Invoke("ShowHeartRefillPopup");
         SetState(LobbyState.Main);
         _heartRefill.gameObject.SetActive(true);
-        _heartRefill.transform.parent = _states[1].transform;
+        _heartRefill.transform.parent = _states[(int)LobbyState.Main].transform;
         _heartRefill.transform.localPosition = new Vector3(320, -480, -40);
     }
 
@@ -2242,7 +2242,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         SetState(LobbyState.Main);
 		if(s1 == LobbyState.ShareScore || s1 == LobbyState.ShareLevelup)
         {
-            _friendList.preObj.transform.parent = _states[1].transform;
+            _friendList.preObj.transform.parent = _states[(int)LobbyState.Main].transform;
             _friendList.preObj.transform.localPosition = new Vector3(320,-480, -50);
             _friendList.preObj.SetActive(true);
 
@@ -2268,7 +2268,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         SetState(LobbyState.Main);
 		if(s1 == LobbyState.ShareScore || s1 == LobbyState.ShareLevelup)
         {
-            _requestList.preObj.transform.parent = _states[1].transform;
+            _requestList.preObj.transform.parent = _states[(int)LobbyState.Main].transform;
             _requestList.preObj.transform.localPosition = new Vector3(320,-480, -50);
             _requestList.preObj.SetActive(true);
 
@@ -2288,7 +2288,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
         Speaker.instance.Play(SoundTags.Button);
 
-        ShopControl shopScript = _states[3].GetComponent("ShopControl") as ShopControl;
+        ShopControl shopScript = _states[(int)LobbyState.Shop].GetComponent("ShopControl") as ShopControl;
         shopScript.OnHeartTabClicked();
     }
 
@@ -2299,7 +2299,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
         Speaker.instance.Play(SoundTags.Button);
 
-        ShopControl shopScript = _states[3].GetComponent("ShopControl") as ShopControl;
+        ShopControl shopScript = _states[(int)LobbyState.Shop].GetComponent("ShopControl") as ShopControl;
         shopScript.OnRubyTabClicked();
     }
 
@@ -2416,7 +2416,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         SetState(LobbyState.Mission);
         
         //sceneInMission 오브젝트의 찌꺼기 제거
-        Transform trans = _states[12].transform.FindChild("MissionEventPopup");
+        Transform trans = _states[(int)LobbyState.Mission].transform.FindChild("MissionEventPopup");
         if(trans)
         {
             trans.GetComponent<StickerMissionEvent>().Destroy();
@@ -2425,7 +2425,7 @@ public class LobbyControl : CaramelBehaviour, Scene
         UnityEngine.Object obj = Resources.Load("Prefabs/MissionEventPopup");
         GameObject popObj =  Instantiate(obj) as GameObject;
 
-        popObj.transform.parent = _states[12].transform;
+        popObj.transform.parent = _states[(int)LobbyState.Mission].transform;
         popObj.name = "MissionEventPopup";
         popObj.transform.localPosition = new Vector3(320,-467,-60);
 

@@ -36,7 +36,7 @@ public class LuckyBagEventPopup : MonoBehaviour
 	{
 		_bPlaying = false;
 
-		gameObject.transform.parent = LobbyControl.instance._states[4].transform;
+		gameObject.transform.parent = LobbyControl.instance._states[(int)LobbyState.Messages].transform;
 
 		gameObject.transform.localPosition = new Vector3(320.0f, -460.0f, -50.0f);
 		gameObject.SetActive(true);
@@ -118,7 +118,7 @@ public class LuckyBagEventPopup : MonoBehaviour
 		{
 			_resultPopup.gameObject.SetActive(true);
 
-			_resultPopup.transform.parent = LobbyControl.instance._states[4].transform;
+			_resultPopup.transform.parent = LobbyControl.instance._states[(int)LobbyState.Messages].transform;
 			_resultPopup.transform.localPosition = new Vector3(0.0f, 20.0f, -80.0f);
 
 			_resultPopup.SetEventRewardType(_type, _amount);

@@ -48,9 +48,9 @@ public class LuckyRoulettePopup : MonoBehaviour
     public void ShowEventPopup(XXP_LINEDASH_V6_LuckyBagRouletteInfoToC info)
     {
         _bPlaying = false;
-        // Reparented under lobby state 4 while shown; HidePopup moves it back under the popups
+        // Reparented under the mailbox page while shown; HidePopup moves it back under the popups
         // root.
-        gameObject.transform.parent = LobbyControl.instance._states[4].transform;
+        gameObject.transform.parent = LobbyControl.instance._states[(int)LobbyState.Messages].transform;
         gameObject.transform.localPosition = new Vector3(0.0f, 20.0f, -50.0f);
         gameObject.SetActive(true);
 
@@ -93,7 +93,7 @@ public class LuckyRoulettePopup : MonoBehaviour
         if (_resultPopup)
         {
             _resultPopup.gameObject.SetActive(true);
-            _resultPopup.transform.parent = LobbyControl.instance._states[4].transform;
+            _resultPopup.transform.parent = LobbyControl.instance._states[(int)LobbyState.Messages].transform;
             _resultPopup.transform.localPosition = new Vector3(0.0f, 20.0f, -80.0f);
             _resultPopup.SetEventRewardType(_type, _amount);
             _resultPopup.SetDelegate(HidePopup);

@@ -262,7 +262,7 @@ public class NoticePopup : Sprite
 			_exposeCheck.Hide(false);
 		}
 
-		var noticePapge = LobbyControl.instance._states[1].transform;
+		var noticePapge = LobbyControl.instance._states[(int)LobbyState.Main].transform;
 		this.transform.parent = noticePapge; 
 
 		// Placed at (320, -480, -10), adjusted by AdjustPosition, then y is forced to -440,

@@ -41,8 +41,7 @@ public class ProfilePopup : MonoBehaviour
 	private int				_limitedBeanBonus = 0;
 
 	/// <summary>
-	/// The mirrored index in CreateFairyList hard-codes 3, which equals FAIRY_GROUP_CNT - 1, so
-	/// both must change together.
+	/// Fairies in one group (a row) of the fairy list.
 	/// </summary>
 	public static int		FAIRY_GROUP_CNT = 4;
 
@@ -168,7 +167,7 @@ public class ProfilePopup : MonoBehaviour
 			for (int j = 0; j < FAIRY_GROUP_CNT; j++)
 			{
 				// Odd rows run right to left. Row 1 puts fairy 4 in slot 3 and fairy 7 in slot 0.
-				int index = i % 2 == 1 ? 3-j : j;
+				int index = i % 2 == 1 ? FAIRY_GROUP_CNT-1-j : j;
 				group.SetFairyGroup(i, index, i * FAIRY_GROUP_CNT + j, info.fairyInfo, _isFairySale);
 			}
 		}

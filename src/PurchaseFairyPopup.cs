@@ -12,7 +12,7 @@ public class PurchaseFairyPopup : MonoBehaviour
 	public void ShowPopup(int price, int beanbonus, Action completed)
 	{
 		Debug.Log("PurchaseFairyPopup price = " + price + " beanbonus = " + beanbonus);
-		gameObject.transform.parent = LobbyControl.instance._states[13].transform;
+		gameObject.transform.parent = LobbyControl.instance._states[(int)LobbyState.Profile].transform;
 		gameObject.transform.localPosition = new Vector3(320f, -465f, -80f);
 		gameObject.SetActive(true);
 		_price.Text = "X" + price.ToString();

@@ -124,7 +124,7 @@ public class RareItemPopup : MonoBehaviour
 		{
 			IMessage _obj;
 			Lobby lby = Caramel.instance.joinedLobby;
-			if (lby._extras.TryGetValue(232343722, out _obj))
+			if (lby._extras.TryGetValue(XXP_LINEDASH_V2_GameItemShopToC.nMsgID, out _obj))
 			{
 				XXP_LINEDASH_V2_GameItemShopToC gameItemShop = _obj as XXP_LINEDASH_V2_GameItemShopToC;
 

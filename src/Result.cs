@@ -492,7 +492,7 @@ public class Result : CaramelBehaviour
 	private void OnBossWifeButtonClicked()
 	{
 		Speaker.instance.Play(SoundTags.Button);
-		this._bosswifeGuidePopup.transform.parent = LobbyControl.instance._states[1].transform;
+		this._bosswifeGuidePopup.transform.parent = LobbyControl.instance._states[(int)LobbyState.Main].transform;
 		this._bosswifeGuidePopup.transform.localPosition = new Vector3(320f, -430f, -80f);
 		this._bosswifeGuidePopup.SetActive(true);
 	}

@@ -881,7 +881,7 @@ public class Scoreboard : CaramelBehaviour {
 	/// </summary>
 	public void Relay(params IMessage[] msgs) {
 		foreach (var msg in msgs) {
-			if (caramel.joinedLobby == null && msg.GetID() == 111470810) {
+			if (caramel.joinedLobby == null && msg.GetID() == XXP_LINEDASH_BuyHPItemInShopToS.nMsgID) {
 				continue;
 			}
 			_lobbyPackets.AddLast(msg);

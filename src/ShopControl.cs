@@ -105,7 +105,7 @@ public class ShopControl : CaramelBehaviour {
             return null;
 
         IMessage msg;
-        if (!caramel.joinedLobby._extras.TryGetValue(60198282, out msg))
+        if (!caramel.joinedLobby._extras.TryGetValue(XXP_LINEDASH_V5_CashShopToC.nMsgID, out msg))
         {
             Logger.LogError("unable to find cash shop list");
             return null;
@@ -203,7 +203,7 @@ public class ShopControl : CaramelBehaviour {
             return null;
 
         IMessage msg;
-        if (!caramel.joinedLobby._extras.TryGetValue(203054410, out msg))
+        if (!caramel.joinedLobby._extras.TryGetValue(XXP_LINEDASH_HPShopToC.nMsgID, out msg))
         {
             Logger.LogError("unable to find HPShopToC");
             return null;

@@ -163,7 +163,7 @@ public class BonusTests
 		Play.Boot(MainUI, "wait 3", "recv XXP_LINEDASH_V3_BonusStageNotiToC {\"modeType\":2}", "wait 0.5");
 		GameObject back = LobbyControl.instance._loveModeBack;
 		Assert.True(back.activeInHierarchy);
-		Assert.Equal(LobbyControl.instance._states[1].transform, back.transform.parent);
+		Assert.Equal(LobbyControl.instance._states[(int)LobbyState.Main].transform, back.transform.parent);
 
 		Play.Do("tap /Lobby OnPlayButtonClicked", "wait 0.5", "recv XXP_LINEDASH_MainPlayStartToC {\"enableGameItem\":true}", "wait 0.5");
 		Assert.False(back.activeInHierarchy);

@@ -81,7 +81,7 @@ public class FriendsTests
 		Play.Do("recv XXP_LINEDASH_GiveHPFirendToC {\"friendIndex\":1}", "wait 1");
 		Assert.False(Ranking(1)._giftButton.controlIsEnabled);
 
-		Play.Do("recv XXP_LINEDASH_GiveHPFirendToC {\"errCode\":196609}", "wait 1");
+		Play.Do("recv XXP_LINEDASH_GiveHPFirendToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_EXCEED_GIVEHP_COUNT + "}", "wait 1");
 		Assert.Contains(desc.WarningSendHeart, Play.Do("show /YesNoDialog"));
 	}
 
@@ -154,7 +154,7 @@ public class FriendsTests
 		Assert.Equal("Bob", ((FriendListItem)list.GetItem(0))._nickname.Text);
 		Assert.False(annsPhoto);
 
-		Play.Do("recv XXP_LINEDASH_ReqHPFriendToC {\"errCode\":196610}", "wait 1");
+		Play.Do("recv XXP_LINEDASH_ReqHPFriendToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_EXCEED_REQHP_COUNT + "}", "wait 1");
 		Assert.Contains(desc.WarningRequestHeart, Play.Do("show /YesNoDialog"));
 	}
 
@@ -182,7 +182,7 @@ public class FriendsTests
 		Assert.Equal(4, LobbyControl.instance._hearts.count);
 		Assert.Equal(1, list.Count);
 
-		Play.Do("tap /YesNoDialog OnOkay", "recv XXP_LINEDASH_V5_InviteFriendToC {\"errCode\":196611}", "wait 1");
+		Play.Do("tap /YesNoDialog OnOkay", "recv XXP_LINEDASH_V5_InviteFriendToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_EXCEED_INVITE_COUNT + "}", "wait 1");
 		Assert.Contains(desc.WarningInviteFriend, Play.Do("show /YesNoDialog"));
 	}
 

@@ -96,12 +96,12 @@ public class LobbyTests
 
 		// The first tap links the messenger account, the second asks for the sticker.
 		Play.Do("tap /Lobby/mission/MissionEventPopup/_btnStamp", "wait 1", "tap /Lobby/mission/MissionEventPopup/_btnStamp",
-			"recv XXP_LINEDASH_V2_ApproveStickerDownloadToC {\"errCode\":327682}", "wait 1");
+			"recv XXP_LINEDASH_V2_ApproveStickerDownloadToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_STICKERMISSON_NOT_COMPLETED + "}", "wait 1");
 		Assert.Single(Play.Sent<XXP_LINEDASH_V2_ApproveStickerDownloadToS>());
 		Assert.Equal("You get the stamp after clearing all the missions!", Play.Text("/YesNoDialog/message"));
 
 		Play.Do("tap /Lobby/mission/MissionEventPopup OnCloseButtonClicked", "wait 1",
-			"recv XXP_LINEDASH_V2_StickerMissionToC {\"errCode\":327681}", "wait 1");
+			"recv XXP_LINEDASH_V2_StickerMissionToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_STICKERMISSION_CLOSED + "}", "wait 1");
 		Assert.Equal(LobbyState.Main, LobbyControl.instance.state);
 		Assert.Equal("The mission stamp event has ended.", Play.Text("/YesNoDialog/message"));
 	}

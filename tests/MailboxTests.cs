@@ -150,7 +150,7 @@ public class MailboxTests
 	[Fact]
 	public void SmallPushesSetCoinsWarnOfTheMostCoinsSetTheSlotFeeAndItsButton()
 	{
-		const string exceed = "recv XXP_LINEDASH_V2_CoinToC {\"coin\":999,\"errCode\":131077}";
+		string exceed = "recv XXP_LINEDASH_V2_CoinToC {\"coin\":999,\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_EXCEED_MAX_COIN + "}";
 		Login(2, 100);
 		Play.Do("recv XXP_LINEDASH_V2_CoinToC {\"coin\":900}", "wait 0.1");
 		Assert.Equal("900", Play.Text("/Lobby/_coinCount"));

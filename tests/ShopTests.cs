@@ -118,9 +118,9 @@ public class ShopTests
 			Assert.Equal(5, column.Last.Value.CurAnimIndex);
 		Assert.Equal("*50", Play.Text("/Lobby/_slotmachine/_resultPopup/_plusCount"));
 
-		Play.Do("recv XXP_LINEDASH_V2_GachaToC {\"errCode\":131076}");
+		Play.Do("recv XXP_LINEDASH_V2_GachaToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_NOT_ENOUGH_COIN + "}");
 		Assert.Equal(desc.NeedMoreCoin, Play.Text("/YesNoDialog/message"));
-		Play.Do("recv XXP_LINEDASH_V2_GachaToC {\"errCode\":131078}");
+		Play.Do("recv XXP_LINEDASH_V2_GachaToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_EXCEED_MAX_ITEMCOUNT + "}");
 		Assert.Equal(desc.FullOfInventoryInLuckyBox, Play.Text("/YesNoDialog/message"));
 
 		Play.Do("tap /Lobby/_slotmachine OnInfoButtonClicked");
@@ -166,7 +166,7 @@ public class ShopTests
 		Deck(3)._fairyLock.Tap();
 		Play.Do("wait 1");
 		Assert.Equal(3, Play.Sent<XXP_RENVIMEX_V5_UpgradeFairyToS>()[0].fairyId);
-		Play.Do("recv XXP_RENVIMEX_V5_UpgradeFairyToC {\"errCode\":131076}", "tap /YesNoDialog OnOkay");
+		Play.Do("recv XXP_RENVIMEX_V5_UpgradeFairyToC {\"errCode\":" + (int)LINEDASH_ERROR_CODE.ERR_NOT_ENOUGH_COIN + "}", "tap /YesNoDialog OnOkay");
 		Assert.Equal(LobbyState.Shop, LobbyControl.instance.state);
 
 		Play.Do("tap /Lobby OnMiniBeanButtonClicked", Profile, "wait 1");
