@@ -40,8 +40,8 @@ public class AnimationButton : UIButton
 					// callback given to Stage.TrackPlaying instead of playing it at once.
 					base.StartCoroutine(Stage.TrackPlaying(base.gameObject.animation, delegate
 					{
-						AnimationClip clip3 = base.gameObject.animation.GetClip("button_normal");
-						if (clip3)
+						AnimationClip clip = base.gameObject.animation.GetClip("button_normal");
+						if (clip)
 						{
 							base.gameObject.animation.Play("button_normal");
 						}
@@ -58,8 +58,8 @@ public class AnimationButton : UIButton
 			}
 			else
 			{
-				AnimationClip clip2 = base.gameObject.animation.GetClip("button_normal");
-				if (clip2)
+				AnimationClip clip = base.gameObject.animation.GetClip("button_normal");
+				if (clip)
 				{
 					base.gameObject.animation.Play("button_normal");
 				}

@@ -266,10 +266,10 @@ public class Bootstrap : CaramelBehaviour
 		// A warning whose flavor is already gone shows no dialog.
 		if (!f.gone)
 		{
-			string thread = (string)f["URL"];
+			string url = (string)f["URL"];
 			ShowOkayDialog(desc.ClientVersionWarning, delegate
 			{
-				Application.OpenURL(thread);
+				Application.OpenURL(url);
 			}, null);
 		}
 	}
@@ -298,18 +298,18 @@ public class Bootstrap : CaramelBehaviour
 		if (_previousLanguage != GlobalText.lang)
 		{
 			desc.SetLanguage(GlobalText.lang);
-			foreach (GlobalSprite instance in GlobalSprite.instances)
+			foreach (GlobalSprite sprite in GlobalSprite.instances)
 			{
-				if ((bool)instance)
+				if ((bool)sprite)
 				{
-					instance.SetLanguage(GlobalText.lang);
+					sprite.SetLanguage(GlobalText.lang);
 				}
 			}
-			foreach (GlobalText instance2 in GlobalText.instances)
+			foreach (GlobalText text in GlobalText.instances)
 			{
-				if ((bool)instance2)
+				if ((bool)text)
 				{
-					instance2.SetLanguage(GlobalText.lang);
+					text.SetLanguage(GlobalText.lang);
 				}
 			}
 		}

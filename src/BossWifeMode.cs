@@ -388,7 +388,7 @@ public class BossWifeMode : MonoBehaviour
 		// 보스와이프 나타나는 이펙트 애니
 		_bosswifeAppear.PlayAnim(0);
 		_bosswifeAppear.Hide(false);
-		_bosswifeAppear.SetAnimCompleteDelegate(delegate(SpriteBase ssss)
+		_bosswifeAppear.SetAnimCompleteDelegate(delegate(SpriteBase sprite)
 		{
 			{
 				_bosswifeAppear.Hide(true);
@@ -505,20 +505,20 @@ public class BossWifeMode : MonoBehaviour
 					_boss.PlayAnim(0);
 					_bossWife.PlayAnim(1);	// 이쁜이 윙크하는 애니메이션
 
-					_bossWife.SetAnimCompleteDelegate(delegate(SpriteBase ss)
+					_bossWife.SetAnimCompleteDelegate(delegate(SpriteBase sprite)
 					{
 						if (_bossWife.CurAnimIndex == 3)
 							return;
 
 						Logger.Log("SetAnimCompleteDelegate");
 						AnimateScale.Do(_surpriseGift.gameObject, EZAnimation.ANIM_MODE.To, new Vector3(0, 0), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.EaseInCubic), 0.2f, 0, null, 
-						(sss) => 
+						(giftAnim) => 
 						{
 							_surpriseGift.Hide(true);
 							_surpriseGift.animation.Stop();						
 						});
 						AnimateScale.Do(_surpriseText.gameObject, EZAnimation.ANIM_MODE.To, new Vector3(0, 0), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.EaseInCubic), 0.2f, 0, null, 
-						(txt) => 
+						(textAnim) => 
 						{
 							_surpriseText.Hide(true);
 							_surpriseText.animation.Stop();						
@@ -537,7 +537,7 @@ public class BossWifeMode : MonoBehaviour
 						_bossWife.PlayAnim(1);
 						_boss.PlayAnim(1);
 
-						_boss.SetAnimCompleteDelegate(delegate(SpriteBase ssss)
+						_boss.SetAnimCompleteDelegate(delegate(SpriteBase bossSprite)
 						{
 							if (_bossWife.CurAnimIndex == 3)
 								return;
@@ -574,21 +574,21 @@ public class BossWifeMode : MonoBehaviour
 		{
 			// The warning is suppressed on gift cycles (item held and _giftTime false, because the
 			// flip at the period has not happened yet) and while the charm effect is showing.
-			bool test = true;
+			bool showWarning = true;
 			if (StageControl.instance.hasSupriseGiftItem)
 			{
 				if (!_giftTime)
 				{
-					test = false;
+					showWarning = false;
 				}
 			}
 
 			if (isShowingSexyBoss)
 			{
-				test = false;
+				showWarning = false;
 			}
 
-			if (test == true)
+			if (showWarning == true)
 			{
 				Speaker.instance.Play(SoundTags.BossWifeWarning);
 				// 경고 레이블 보여주기
@@ -630,7 +630,7 @@ public class BossWifeMode : MonoBehaviour
 			yield break;
 		_bossWife.PlayAnim(2);
 		AnimateScale.Do(_bossWife.gameObject, EZAnimation.ANIM_MODE.To, new Vector3(1.2f, 1.2f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Punch), 0,
-			0, null, (ss) =>
+			0, null, (punched) =>
 			{
 				AnimateScale.Do(_bossWife.gameObject, EZAnimation.ANIM_MODE.To, new Vector3(1, 1), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Punch), 0,
 				0.2f);

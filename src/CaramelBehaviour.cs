@@ -608,18 +608,18 @@ public class CaramelBehaviour : MonoBehaviour {
             
             FieldInfo[] fields = message.GetType()
                                         .GetFields(BindingFlags.Public | BindingFlags.Instance);
-            foreach (FieldInfo array in fields) {
-                Type arrayType = array.FieldType;
-                if (arrayType.GetInterface("IEnumerable`1") == null || !arrayType.IsGenericType) continue;
+            foreach (FieldInfo field in fields) {
+                Type fieldType = field.FieldType;
+                if (fieldType.GetInterface("IEnumerable`1") == null || !fieldType.IsGenericType) continue;
 
-                Type elemType = arrayType.GetGenericArguments()[0];
+                Type elemType = fieldType.GetGenericArguments()[0];
                 if (!elemType.IsSubclassOf(typeof(XDR.IMessage))) continue;
 
                 FieldInfo member = elemType.GetField(keyName,BindingFlags.Public | BindingFlags.Instance);
                 if (member == null) continue;
                 
-                IEnumerable array2 = (IEnumerable)array.GetValue(message);
-                foreach (XDR.IMessage elem in array2) {
+                IEnumerable elements = (IEnumerable)field.GetValue(message);
+                foreach (XDR.IMessage elem in elements) {
                     object key = member.GetValue(elem);
                     if (key == null) continue;
                     

@@ -119,10 +119,10 @@ public class FairyDeck : MonoBehaviour
 		}
 		else
 		{
-			Transform FairyDeck = gameObject.transform.FindChild("Fairys");
-			if(FairyDeck)
+			Transform fairys = gameObject.transform.FindChild("Fairys");
+			if(fairys)
 			{
-				Fairys fs = FairyDeck.GetComponent<Fairys>();
+				Fairys fs = fairys.GetComponent<Fairys>();
 				if(fs)
 				{
 					// The equip request waits until the selection animation has finished.
@@ -172,8 +172,8 @@ public class FairyDeck : MonoBehaviour
 			}
 		}
 
-		Transform FairyDeck = gameObject.transform.FindChild("Fairys");
-		Fairys fs = FairyDeck.GetComponent<Fairys>();
+		Transform fairys = gameObject.transform.FindChild("Fairys");
+		Fairys fs = fairys.GetComponent<Fairys>();
 		fs.gameObject.SetActive(true);
 		
 		return fs.CreateFairy(fairyindex, true);

@@ -149,17 +149,17 @@ public class FairyGroupListItem : UIListItemContainer
 		{
 			if(groupindex%2 == 0)
 			{
-				GameObject fairyGroup = Instantiate(_curveLoadRight) as GameObject;
-				fairyGroup.transform.parent = instance.transform;
-				fairyGroup.transform.localPosition = new Vector3(420f, -115f, 0f);
-				fairyGroup.name = "CurveLoadRight";
+				GameObject curve = Instantiate(_curveLoadRight) as GameObject;
+				curve.transform.parent = instance.transform;
+				curve.transform.localPosition = new Vector3(420f, -115f, 0f);
+				curve.name = "CurveLoadRight";
 			}
 			else
 			{
-				GameObject fairyGroup = Instantiate(_curveLoadLeft) as GameObject;
-				fairyGroup.transform.parent = instance.transform;
-				fairyGroup.transform.localPosition = new Vector3(-33f, -115f, 0f);
-				fairyGroup.name = "CurveLoadLeft";
+				GameObject curve = Instantiate(_curveLoadLeft) as GameObject;
+				curve.transform.parent = instance.transform;
+				curve.transform.localPosition = new Vector3(-33f, -115f, 0f);
+				curve.name = "CurveLoadLeft";
 			}
 		}
 		

@@ -67,22 +67,22 @@ public class FairyUpgradePopup : MonoBehaviour
 
 		// Gives each background character a distinct random id below _upgradeFairy._fairys.Length,
 		// so _ownFairys must not be longer than that list.
-		List<int> _dum = new List<int>();
+		List<int> freeIds = new List<int>();
 		for(int i = 0; i < _upgradeFairy._fairys.Length ; i++)
 		{
-			_dum.Add(i);
+			freeIds.Add(i);
 		}
 
 		for(int i = 0; i < _ownFairys.Length ; i++)
 		{
-			int rnd = Random.Range(0, _dum.Count);
-			_ownFairys[i].CreateFairy(_dum[rnd], false);						
+			int rnd = Random.Range(0, freeIds.Count);
+			_ownFairys[i].CreateFairy(freeIds[rnd], false);						
 			_ownFairys[i].animation.Play();
-			_dum.RemoveAt(rnd);
+			freeIds.RemoveAt(rnd);
 		}
 
 		Speaker.instance.Play(SoundTags.UpgradeBean_1);
-		_dum.Clear();
+		freeIds.Clear();
 	}
 	
 	void CheckAnimation()

@@ -583,11 +583,11 @@ public class Jewel : MonoBehaviour
 				posZ.z -= 150.0f;
 				_sprite.transform.position = posZ;
 				AnimateScale.Do(_sprite.gameObject, EZAnimation.ANIM_MODE.To, new Vector3 (1.3f, 1.3f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.15f, 0.0f, null, 
-				                ss =>{
+				                grown =>{
 									if(_sprite)
 									{
 										AnimateScale.Do(_sprite.gameObject, EZAnimation.ANIM_MODE.To, new Vector3 (0, 0), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.15f, 0.2f, null, 
-									                sss => Fire());
+									                shrunk => Fire());
 									}
 									else
 										Fire();
@@ -668,11 +668,11 @@ public class Jewel : MonoBehaviour
 				
 				_sprite.PlayAnim(idx);
 				AnimateScale.Do(_sprite.gameObject, EZAnimation.ANIM_MODE.To, new Vector3 (1.3f, 1.3f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.2f, 0.0f, null, 
-				                ss =>{
+				                grown =>{
 					if(_sprite)
 					{
 						AnimateScale.Do(_sprite.gameObject, EZAnimation.ANIM_MODE.To, new Vector3 (0, 0), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.15f, 0.0f, null, 
-						                sss => Fire());
+						                shrunk => Fire());
 					}
 					else
 						Fire();
@@ -760,8 +760,8 @@ public class Jewel : MonoBehaviour
 			{
 				_sprite.PlayAnim(5);
 				AnimateScale.Do(_sprite.gameObject, EZAnimation.ANIM_MODE.To, new Vector3 (1.3f, 1.3f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.2f, 0.0f, null, 
-				                ss => AnimateScale.Do(_sprite.gameObject, EZAnimation.ANIM_MODE.To, new Vector3 (0, 0), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.15f, 0.0f, null, 
-				                                      sss => Fire()));
+				                grown => AnimateScale.Do(_sprite.gameObject, EZAnimation.ANIM_MODE.To, new Vector3 (0, 0), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Spring), 0.15f, 0.0f, null, 
+				                                      shrunk => Fire()));
 				Speaker.instance.Play (SoundTags.ScaleUpColorpang);
 			} 
 			else 

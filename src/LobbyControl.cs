@@ -1243,8 +1243,8 @@ public class LobbyControl : CaramelBehaviour, Scene
 
         this.SetState(LobbyState.LastRanking);
 
-        UnityEngine.Object creature_obj = Resources.Load("Prefabs/LastWeekRanking");
-        GameObject lastRankingListObj = Instantiate(creature_obj) as GameObject;
+        UnityEngine.Object prefab = Resources.Load("Prefabs/LastWeekRanking");
+        GameObject lastRankingListObj = Instantiate(prefab) as GameObject;
         lastRankingListObj.name = "LastWeekRanking";
         lastRankingListObj.transform.parent = _states[(int)LobbyState.LastRanking].transform;
         lastRankingListObj.transform.localPosition = new Vector3(0, -30, -10);

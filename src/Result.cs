@@ -340,8 +340,8 @@ public class Result : CaramelBehaviour
 		this.HideCharacterAnimations();
 		Logger.LogWarning("CloseAllReports");
 		Logger.Log("_lstResult.Count = " + this._lstResult.Count);
-		GameObject value = this._lstResult.First.Value;
-		value.SetActive(false);
+		GameObject report = this._lstResult.First.Value;
+		report.SetActive(false);
 		this._lstResult.RemoveFirst();
 		// Queue drained: clear the ranking list, hand the lobby's saved cullingMask back, and, if
 		// the lobby isn't already in Main, switch to it and request friend ranking from offset 0.
@@ -382,16 +382,16 @@ public class Result : CaramelBehaviour
 		{
 			int mask2 = 1 << LayerMask.NameToLayer("Result");
 			CaramelBehaviour.SetMask(mask2, ~mask2);
-			GameObject value2 = this._lstResult.First.Value;
-			value2.transform.parent = this._main;
-			value2.transform.localPosition = new Vector3(320f, -480f, -50f);
-			value2.SetActive(true);
-			Logger.Log("nextResult.naem = " + value2.name);
-			if (value2.name == "RankingUp")
+			GameObject nextResult = this._lstResult.First.Value;
+			nextResult.transform.parent = this._main;
+			nextResult.transform.localPosition = new Vector3(320f, -480f, -50f);
+			nextResult.SetActive(true);
+			Logger.Log("nextResult.naem = " + nextResult.name);
+			if (nextResult.name == "RankingUp")
 			{
 				Speaker.instance.Play(SoundTags.RankUp);
 			}
-			else if (value2.name == "Levelup")
+			else if (nextResult.name == "Levelup")
 			{
 				Speaker.instance.Play(SoundTags.Levelup);
 			}

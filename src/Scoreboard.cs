@@ -677,7 +677,7 @@ public class Scoreboard : CaramelBehaviour {
         go.transform.position = pos;
         AnimateScale.Do(go, EZAnimation.ANIM_MODE.To, new Vector3(1.3f, 1.3f, 1.0f),
                         EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.ElasticOut), 0.35f, 0.0f, null,
-                        (EZAnimation ss) =>
+                        (EZAnimation grown) =>
                         {
                             AnimateScale.Do(go, EZAnimation.ANIM_MODE.To, new Vector3(0.0f, 0.0f, 1.0f),
                                             EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.ElasticIn),
@@ -703,7 +703,7 @@ public class Scoreboard : CaramelBehaviour {
         go.transform.position = pos;
         AnimateScale.Do(go, EZAnimation.ANIM_MODE.To, new Vector3(1.3f, 1.3f, 1.0f),
                         EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.ElasticOutToBig), 0.5f, 0.0f, null,
-                        (EZAnimation ss) =>
+                        (EZAnimation grown) =>
                         {
                             AnimateScale.Do(go, EZAnimation.ANIM_MODE.To, new Vector3(0.0f, 0.0f, 1.0f),
                                             EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.ElasticOutToBig),

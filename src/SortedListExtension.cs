@@ -15,9 +15,9 @@ public static class SortedListExtension
 				list.Add(kv.Key);
 		}
 
-		foreach (var furt in list)
+		foreach (var key in list)
 		{
-			records.Remove(furt);
+			records.Remove(key);
 		}
 	}
 }
