@@ -545,8 +545,7 @@ public class Jewel : MonoBehaviour
 			v.z -= 5.0f;
 			_sprite.transform.position = v;
 
-			int idx = 2;
-			_sprite.PlayAnim(idx);
+			_sprite.PlayAnim(2);
 			_sprite.SetAnimCompleteDelegate( sprite => Fire() );
 
 			_j.Unload();

@@ -113,9 +113,7 @@ public class LobbyControl : CaramelBehaviour, Scene
 
     static uint SelectLobby(Table<uint, Lobby> lobbies)
 	{
-        uint slot = lobbies.Keys[UnityEngine.Random.Range(0, lobbies.Keys.Count)];
-
-		return slot;
+        return lobbies.Keys[UnityEngine.Random.Range(0, lobbies.Keys.Count)];
 	}
 
 	public LoginState loginState { get; private set; }
@@ -2150,7 +2148,7 @@ public class LobbyControl : CaramelBehaviour, Scene
                           CaramelBehaviour.MakeMessage(
                               typeof(XXP_LINEDASH_V5_SingleRareitemPlayStartToS), 
                               "userNo", 		(long)CaramelBehaviour.caramel.user._number,
-                              "playCount",(uint)control.playCount,
+                              "playCount",control.playCount,
                               "rareItemType",(UInt32)control._rareItemPopup.type,
                               "buyGameItemCodeList", control.itemPurchasing.activeitems));
                     }
@@ -2162,7 +2160,7 @@ public class LobbyControl : CaramelBehaviour, Scene
     		            CaramelBehaviour.MakeMessage(
     		            typeof(XXP_LINEDASH_V5_SinglePlayStartToS), 
     		            "userNo", 		(long)CaramelBehaviour.caramel.user._number,
-    		            "playCount",	(uint)control.playCount,
+    		            "playCount",	control.playCount,
     		            "buyGameItemCodeList", control.itemPurchasing.activeitems
                     ));
 		        }
