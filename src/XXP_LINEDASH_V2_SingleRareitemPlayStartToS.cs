@@ -46,7 +46,7 @@ public sealed class XXP_LINEDASH_V2_SingleRareitemPlayStartToS : XDR.IMessage
     length += Serializer.GetUIntLength( playCount );
     length += Serializer.GetUIntLength( rareItemType );
     // This 4-byte count prefix is counted even for an empty list. For example, with a header-free
-    // 12-byte prefix of fields and 2 codes, the total is the fields, plus 4, plus the two longs.
+    // 16-byte prefix of fields and 2 codes, the total is the fields, plus 4, plus the two longs.
     length += (1) * sizeof( int );
 
     foreach(long value0 in buyGameItemCodeList)

@@ -192,7 +192,7 @@ public sealed class XXP_LINEDASH_SinglePlayResultToC : XDR.IMessage
 		return "XXP_LINEDASH_SinglePlayResultToC";
 	}
 	/// <summary>
-	/// Example: the size is the ID length plus one int, seven uints, one byte and one boolean, plus
+	/// Example: the size is the ID length plus one int, six uints, one byte and one boolean, plus
 	/// the nested myInfo length.
 	/// </summary>
 	public override int GetLength()
